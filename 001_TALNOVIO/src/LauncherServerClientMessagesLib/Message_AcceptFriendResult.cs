@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using PeldeFen;
+
+namespace LauncherServerClientMessagesLib
+{
+    public class Message_AcceptFriendResult : IMessage
+    {
+        #region private
+
+        private string m_SourceChatAlias = null;
+
+        #endregion
+
+        #region public
+
+        public Message_AcceptFriendResult()
+        {
+        }
+
+        public int Id
+        {
+            get { return 14; }
+        }
+
+        public string SourceChatAlias
+        {
+            get { return m_SourceChatAlias; }
+            set { m_SourceChatAlias = value; }
+        }
+
+        private MessageEnum_AcceptFriendResult m_Result;
+        public MessageEnum_AcceptFriendResult Result
+        {
+            get { return m_Result; }
+            set { m_Result = value; }
+        }
+
+        public IMessage Read(byte[] buffer, ref int bufferOffset)
+        {
+            var result = new Message_AcceptFriendResult();
+            var tempLength = 0;
+            tempLength = System.BitConverter.ToInt32(buffer, bufferOffset);
+            bufferOffset += 4;
+            result.SourceChatAlias = Encoding.UTF8.GetString(buffer, bufferOffset, tempLength);
+            bufferOffset += tempLength;
+            result.Result = (MessageEnum_AcceptFriendResult)buffer[bufferOffset];
+            bufferOffset += 1;
+            return result;
+        }
+
+        public void Write(byte[] buffer, ref int bufferOffset)
+        {
+            byte[] temp = null;
+            temp = System.BitConverter.GetBytes(Encoding.UTF8.GetByteCount(SourceChatAlias));
+            temp.CopyTo(buffer, bufferOffset);
+            bufferOffset += temp.Length;
+            temp = Encoding.UTF8.GetBytes(SourceChatAlias);
+            temp.CopyTo(buffer, bufferOffset);
+            bufferOffset += temp.Length;
+            temp = new byte[1];
+            temp[0] = (byte)Result;
+            temp.CopyTo(buffer, bufferOffset);
+            bufferOffset += temp.Length;
+        }
+
+        #endregion
+    }
+}

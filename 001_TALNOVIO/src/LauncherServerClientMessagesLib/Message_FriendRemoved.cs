@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using PeldeFen;
+
+namespace LauncherServerClientMessagesLib
+{
+    public class Message_FriendRemoved : IMessage
+    {
+        #region private
+
+        private string m_SourceChatAlias = null;
+
+        #endregion
+
+        #region public
+
+        public Message_FriendRemoved()
+        {
+        }
+
+        public int Id
+        {
+            get { return 21; }
+        }
+
+        public string SourceChatAlias
+        {
+            get { return m_SourceChatAlias; }
+            set { m_SourceChatAlias = value; }
+        }
+
+        public IMessage Read(byte[] buffer, ref int bufferOffset)
+        {
+            var result = new Message_FriendRemoved();
+            var tempLength = 0;
+            tempLength = System.BitConverter.ToInt32(buffer, bufferOffset);
+            bufferOffset += 4;
+            result.SourceChatAlias = Encoding.UTF8.GetString(buffer, bufferOffset, tempLength);
+            bufferOffset += tempLength;
+            return result;
+        }
+
+        public void Write(byte[] buffer, ref int bufferOffset)
+        {
+            byte[] temp = null;
+            temp = System.BitConverter.GetBytes(Encoding.UTF8.GetByteCount(SourceChatAlias));
+            temp.CopyTo(buffer, bufferOffset);
+            bufferOffset += temp.Length;
+            temp = Encoding.UTF8.GetBytes(SourceChatAlias);
+            temp.CopyTo(buffer, bufferOffset);
+            bufferOffset += temp.Length;
+        }
+
+        #endregion
+    }
+}

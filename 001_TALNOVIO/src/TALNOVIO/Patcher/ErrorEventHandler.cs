@@ -1,0 +1,12 @@
+namespace TALNOVIO.Patcher
+{
+    #region Event Handler delegates
+
+    /// <summary>
+    /// Handler to use for Error events.
+    /// </summary>
+    /// <param name="sender">Object sending the event</param>
+    /// <param name="args">Additional EventArgs for the event</param>
+    public delegate void ErrorEventHandler(object sender, PatcherErrorEventArgs args);
+    #endregion
+}
