@@ -5,7 +5,6 @@ using System.Net.Sockets;
 using System.Security.Authentication;
 using PeldeFen;
 using LauncherServerClientMessagesLib;
-using NC.Logging.Exceptions;
 
 namespace LauncherServerClientLib
 {

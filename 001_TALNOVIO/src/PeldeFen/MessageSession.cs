@@ -104,6 +104,7 @@ namespace PeldeFen
       if (_socket.Connected)
       {
         _getDisconnectedEventCalled = false;
+        _networkStream = new NetworkStream(_socket, true);
       }
       _socket.LingerState = new LingerOption(false, 0);
 
