@@ -213,9 +213,11 @@ namespace BranoNia
         {
             if (m_baseDxDiagProvider != null)
             {
-                // The COM object is released immediately instead of waiting for finalization;
+                // The COM object is released immediately instead of waiting for finalization (off
+                // Windows the provider is the plain stand-in, which Marshal refuses to release);
                 // Close returns false if there was nothing to release.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_baseDxDiagProvider);
+                if (System.Runtime.InteropServices.Marshal.IsComObject(m_baseDxDiagProvider))
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_baseDxDiagProvider);
                 m_baseDxDiagProvider = null;
 
                 return true;

@@ -190,7 +190,7 @@ namespace BranoNia
         {
             try
             {
-                ICSharpCode.SharpZipLib.Checksums.Crc32 aCRC = new ICSharpCode.SharpZipLib.Checksums.Crc32();
+                ICSharpCode.SharpZipLib.Checksum.Crc32 aCRC = new ICSharpCode.SharpZipLib.Checksum.Crc32();
                 aCRC.Update(File.ReadAllBytes(aFilename));
                 return aCRC.Value.ToString();
             }

@@ -197,7 +197,7 @@ namespace IniHandler
         {
             // The call returns 0 on failure. The error code must be read right after it, before
             // another API call can replace it.
-            if (KernelFunctions.WritePrivateProfileString(psSection, psKey, psValue, lsIniFilename) == 0)
+            if (ProfileFunctions.WritePrivateProfileString(psSection, psKey, psValue, lsIniFilename) == 0)
                 throw (new Win32Exception(Marshal.GetLastWin32Error()));
         }
 
@@ -210,7 +210,7 @@ namespace IniHandler
         public void RemoveValue(string psSection, string psKey)
         {
             // A null value deletes the key rather than writing an empty one.
-            if (KernelFunctions.WritePrivateProfileString(psSection, psKey, null, lsIniFilename) == 0)
+            if (ProfileFunctions.WritePrivateProfileString(psSection, psKey, null, lsIniFilename) == 0)
                 throw (new Win32Exception(Marshal.GetLastWin32Error()));
         }
 
@@ -243,7 +243,7 @@ namespace IniHandler
         public void RemoveSection(string psSection)
         {
             // A null key deletes the whole section along with all its keys.
-            if (KernelFunctions.WritePrivateProfileString(psSection, null, null, lsIniFilename) == 0)
+            if (ProfileFunctions.WritePrivateProfileString(psSection, null, null, lsIniFilename) == 0)
                 throw (new Win32Exception(Marshal.GetLastWin32Error()));
         }
 
@@ -275,7 +275,7 @@ namespace IniHandler
             const int SIZE = 32767;
             // The buffer is freed on both return paths below, and any new exit must free it too.
             IntPtr buffer = Marshal.AllocCoTaskMem(SIZE);
-            int bytesreturned = KernelFunctions.GetPrivateProfileSection(section, buffer, SIZE, filename);
+            int bytesreturned = ProfileFunctions.GetPrivateProfileSection(section, buffer, SIZE, filename);
 
             // SIZE - 2 signals a truncated result, so a partial result is treated as not found. A
             // return of 0 means nothing was returned.
@@ -320,7 +320,7 @@ namespace IniHandler
 
             const int SIZE = 32767;
             IntPtr buffer = Marshal.AllocCoTaskMem(SIZE);
-            int bytesreturned = KernelFunctions.GetPrivateProfileString(section, key, defaultValue, buffer, SIZE, filename);
+            int bytesreturned = ProfileFunctions.GetPrivateProfileString(section, key, defaultValue, buffer, SIZE, filename);
 
             if (bytesreturned == (SIZE - 2) || bytesreturned == 0)
             {

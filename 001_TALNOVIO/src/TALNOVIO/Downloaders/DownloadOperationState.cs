@@ -23,7 +23,7 @@ namespace TALNOVIO.Downloaders
 #pragma warning restore 1591
         }
         
-        public DownloadOperationState(OperationType operationType, string operationName, AsyncProgressUpdatingOperation ownerAsyncOperation, OperationState parentOperation, OperationState childOperation)
+        public DownloadOperationState(OperationType operationType, string operationName, AsyncProgressUpdatingOperation ownerAsyncOperation, OperationState parentOperation, OperationState childOperation = null)
 		: base(operationType, operationName, ownerAsyncOperation, parentOperation, childOperation)
         {
         }

@@ -146,7 +146,7 @@ namespace TALNOVIO.Downloaders
                     {
                         Logger.LogInformation("BITS Test: Downloading in foreground...");
 
-                        FileManifest file = new FileManifest(BITSTestURL, new System.IO.FileInfo(tempFile.Name));
+                        FileManifest file = new FileManifest(BITSTestURL, new System.IO.FileInfo(tempFile.Name), null, null);
 
                         // The transient lifetime and the temporary file mean nothing from the test
                         // is kept after the using block ends.

@@ -249,6 +249,12 @@ namespace TALNOVIO.Launcher
         public static class CommandConstants
         {
             public const string ViewLog = "";
+
+            /// <summary>
+            /// The error window's View Log button invokes this command; the launcher work item
+            /// handles it under LauncherShellCommandNames.Support, the same name.
+            /// </summary>
+            public const string ClosePathExceptionDialog = "ViewLog";
         }
 
         //

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI;
@@ -10,9 +11,130 @@ using TALNOVIO.Downloaders;
 using TALNOVIO.Launcher.StateMachine;
 using TALNOVIO.Launcher.GameItems;
 using TALNOVIO.Launcher.Resources;
+using TALNOVIO.CABUtilities;
 
 namespace TALNOVIO.Launcher
 {
+    /// <summary>
+    /// A presenter class that ties a view to one game item: it follows the item's state machine
+    /// and hands the view the commands that are valid in the current state.
+    /// </summary>
+    /// <typeparam name="TView">The type of view to interface with</typeparam>
+    /// <typeparam name="TWorkItem">The structure of the work This object is a member of</typeparam>
+    public class GameProgressPresenter<TView, TWorkItem> : Presenter<TView, TWorkItem> where TView : IGameProgressView where TWorkItem : WorkItem
+    {
+        /// <summary>
+        /// The game item this presenter is watching; null until one is set.
+        /// </summary>
+        protected GameItem m_gameItem;
+
+        public GameProgressPresenter(TView parentView, TWorkItem workItem) : this(parentView, workItem, null)
+        {
+        }
+
+        public GameProgressPresenter(TView parentView, TWorkItem workItem, GameItem gameItem) : base(parentView, workItem)
+        {
+            GameItem = gameItem;
+        }
+
+        /// <summary>
+        /// Setting another item moves the state and property handlers from the old item to the new
+        /// one, then calls HandleGameItemChanged.
+        /// </summary>
+        public GameItem GameItem
+        {
+            get { return m_gameItem; }
+            set
+            {
+                GameItem oldGame = m_gameItem;
+                if (oldGame != value)
+                {
+                    if (oldGame != null)
+                    {
+                        oldGame.StateMachineStateChanged -= new StateMachineStateChangedEventHandler(GameItem_StateMachineStateChanged);
+                        oldGame.PropertyChanged -= new PropertyChangedEventHandler(GameItem_PropertyChanged);
+                    }
+
+                    m_gameItem = value;
+
+                    if (m_gameItem != null)
+                    {
+                        m_gameItem.StateMachineStateChanged += new StateMachineStateChangedEventHandler(GameItem_StateMachineStateChanged);
+                        m_gameItem.PropertyChanged += new PropertyChangedEventHandler(GameItem_PropertyChanged);
+                    }
+
+                    HandleGameItemChanged(oldGame, m_gameItem);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Runs the command with this id among those the current state offers. An id the state no
+        /// longer offers does nothing.
+        /// </summary>
+        public void ExecuteCommand(CommandId commandId)
+        {
+            if (m_gameItem == null)
+            {
+                return;
+            }
+
+            foreach (Command command in m_gameItem.CurrentGameState.GetValidCommands())
+            {
+                if (command.Id == commandId)
+                {
+                    command.Execute();
+                    return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Called when the current game item changes
+        /// </summary>
+        /// <param name="oldGame">The old game item</param>
+        /// <param name="newGame">The new game item</param>
+        protected virtual void HandleGameItemChanged(GameItem oldGame, GameItem newGame)
+        {
+            View.WatchedProgressNotifier = newGame;
+            RefreshCommands();
+        }
+
+        /// <summary>
+        /// Called when the current game's state machine changes state
+        /// </summary>
+        protected virtual void GameItem_StateMachineStateChanged(object sender, StateMachineStateChangedEventArgs args)
+        {
+            RefreshCommands();
+        }
+
+        /// <summary>
+        /// Called when the current game item changes a property
+        /// </summary>
+        protected virtual void GameItem_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Gives the view the commands and status of the current state; with no item the view gets
+        /// no commands.
+        /// </summary>
+        private void RefreshCommands()
+        {
+            if (m_gameItem == null)
+            {
+                View.SetValidCommands(null, string.Empty);
+                View.SetStateStatus(GameItemState.Status.NoStatusSet);
+            }
+            else
+            {
+                GameItemState state = m_gameItem.CurrentGameState;
+                View.SetValidCommands(new List<Command>(state.GetValidCommands()), state.StateText);
+                View.SetStateStatus(state.StateStatus);
+            }
+        }
+    }
+
     /// <summary>
     /// A presenter class that intelligently watches the progress of the game
     /// </summary>

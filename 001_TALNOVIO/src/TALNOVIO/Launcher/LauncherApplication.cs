@@ -9,8 +9,6 @@ using Microsoft.Practices.CompositeUI.Services;
 
 using TALNOVIO.Logging;
 using TALNOVIO.PatcherHelperForms;
-using TALNOVIO.Messaging.Client.DungeonRunners;
-using TALNOVIO.Messaging.Core.Classes;
 
 using TALNOVIO.Launcher.GameItems;
 using TALNOVIO.Launcher.Services;

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-using TALNOVIO.Launcher.Constants;
 using TALNOVIO.Launcher.SmartParts;
 
 namespace TALNOVIO.Launcher

@@ -7,7 +7,7 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 
 using TALNOVIO.Logging;
 using TALNOVIO.Launcher.SmartParts;
-using TALNOVIO.Launcher.Constants;
+using static TALNOVIO.Launcher.Constants;
 using TALNOVIO.Launcher.Properties;
 
 

@@ -751,7 +751,7 @@ namespace TALNOVIO.Launcher
 					return;
 				}
 
-				PatcherProductID patchProductId = PatchUtilities.PatchHelper.ExtractProductNameFromPatch(patchFilename);
+				PatcherProductID patchProductId = Patcher.PatchUtilities.PatchHelper.ExtractProductNameFromPatch(patchFilename);
 
 				if (patchProductId.Equals(Program.LauncherProductID))
 				{

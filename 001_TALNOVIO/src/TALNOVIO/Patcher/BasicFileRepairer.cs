@@ -276,9 +276,10 @@ namespace TALNOVIO.Patcher
         #region Status Dialog Updater
         void m_downloader_OperationProgressChanged(object sender, ProgressEventArgs args)
         {
-            // Only top-level progress is copied across; progress from nested operations is
+            // Only top-level progress is copied across, and only into an operation of this
+            // repairer's own (DownloadFiles opens none); progress from nested operations is
             // ignored.
-            if (args.Progress.ParentOperation == null)
+            if (args.Progress.ParentOperation == null && BottomOperationProgress != null)
             {
                 // Notifications are suspended so listeners see all four fields change as one
                 // update instead of four separate ones.

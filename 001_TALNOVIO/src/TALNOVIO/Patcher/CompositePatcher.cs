@@ -9,7 +9,7 @@ namespace TALNOVIO.Patcher
     /// <summary>
     /// Patcher that combines the patchers of several sub products.
     /// </summary>
-    public class CompositePatcher : BasePatcher
+    public class CompositePatcher : BasePatcher, IPatcher
     {
         /// <summary>
         /// The list order matters: index 0 is the main product, whose patcher answers every
@@ -429,7 +429,7 @@ namespace TALNOVIO.Patcher
                     if (patchOpState == null)
                     {
                         // Begin the overall operation
-                        patchOpState = new MultipleComponentOverallPatchOperationState(OperationType.MultipleComponentsPatchProcess, Resources.SR.OperationApplyingPatches(patches.Length), this, this.HeadOperationProgress, null, bucketedPatches.Values.Count, GetComponentName(thisPatcher), targetVersion);
+                        patchOpState = new MultipleComponentOverallPatchOperationState(OperationType.MultipleComponentsPatchProcess, Resources.SR.OperationApplyingPatches(patches.Length), this, this.TailOperationProgress, null, bucketedPatches.Values.Count, GetComponentName(thisPatcher), targetVersion);
                         this.BeginOperation(patchOpState);
                         operationBegan = true;
                     }

@@ -5,7 +5,6 @@ using System.Security.Policy;
 using TALNOVIO.Logging;
 using TALNOVIO.Utilities;
 
-using UnRar;
 
 using TALNOVIO.Patcher.Resources;
 

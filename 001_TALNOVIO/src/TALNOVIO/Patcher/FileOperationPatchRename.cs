@@ -139,7 +139,7 @@ namespace TALNOVIO.Patcher
                         // the patch is still attempted afterwards.
                         if (!File.Exists(xdfile))
                         {
-                            m_parent.HandleCorruptedPatchFile(FilePath + ".X-D-E-L-T-A");
+                            m_parent.HandleCorruptedPatchFile(FilePath + ".X-D-E-L-T-A", null, null);
                         }
 
                         var operationState = BeginOperation(Resources.SR.OperationApplyingPatch(FilePath));

@@ -475,7 +475,7 @@ namespace TALNOVIO.Patcher
 						{
 							try
 							{
-								DirectoryUtilities.GuaranteeDirectoryExists(backupDirectory, true);
+								DirectoryUtilities.GuaranteeDirectoryExists(backupDirectory);
 							}
 							catch (Exception e)
 							{

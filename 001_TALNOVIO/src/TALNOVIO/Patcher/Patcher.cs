@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using System.IO;
 using System.Xml;
 using TALNOVIO.Downloaders;
-using TALNOVIO.LauncherUtilities;
 using TALNOVIO.Logging;
 using TALNOVIO.Utilities;
 using TALNOVIO.PatchShared;
@@ -1023,7 +1022,7 @@ namespace TALNOVIO.Patcher
 				}
 			}
 
-			PatcherOverallPatchOperationState state = new PatcherOverallPatchOperationState(OperationType.OverallPatchProgress, SR.OperationApplyingPatches(patches.Length), this, HeadOperationProgress, null, patches.Length, targetVersion, patches);
+			PatcherOverallPatchOperationState state = new PatcherOverallPatchOperationState(OperationType.OverallPatchProgress, SR.OperationApplyingPatches(patches.Length), this, TailOperationProgress, null, patches.Length, targetVersion, patches);
 			state = (PatcherOverallPatchOperationState)BeginOperation(state);
 			// Patch application is wrapped in an overall-progress state that carries the patch
 			// count and target version, so listeners can report which patch is current.

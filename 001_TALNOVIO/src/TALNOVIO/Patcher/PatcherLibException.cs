@@ -94,7 +94,7 @@ namespace TALNOVIO.Patcher
                 // The numeric id, the enum name and the English constructor message are all handed
                 // to the resource lookup. That lookup decides the user-visible text, so callers
                 // never receive base.Message unchanged. The string is rebuilt on every access.
-                string message = Patcher.Resources.SR.UserFriendlyExceptionMessage((int)m_errorId, m_errorId.ToString(), originalMessage);
+                string message = Resources.SR.UserFriendlyExceptionMessage((int)m_errorId, m_errorId.ToString(), originalMessage);
                 return message;
             }
         }

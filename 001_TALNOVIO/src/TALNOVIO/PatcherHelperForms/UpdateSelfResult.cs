@@ -10,7 +10,7 @@ namespace TALNOVIO.PatcherHelperForms
 		/// <summary>
 		/// PatcherUpdater object says we're already up to date.
 		/// </summary>
-		AlreadyUpToDate,
+		NoUpdateNeeded,
 
 		/// <summary>
 		/// A patch was available and successfully applied. Restart required.

@@ -198,7 +198,8 @@ namespace TALNOVIO.Utilities
 				string full_path = PathUtilities.NormalizePath(Path.GetFullPath(filename));
 				CacheEntry cache_entry = null;
 
-				FileInfo file_info = new FileInfo(full_path);
+				// The file itself is opened by its real name; the normalized one is only the key.
+				FileInfo file_info = new FileInfo(Path.GetFullPath(filename));
 
 				if (!file_info.Exists) 
 				{
@@ -243,7 +244,7 @@ namespace TALNOVIO.Utilities
 				FileStream file_stream = null;
 				
 				DateTime open_start_time = DateTime.Now;
-				file_stream = GetFileStream(full_path);
+				file_stream = GetFileStream(file_info.FullName);
 				TimeSpan open_time = DateTime.Now - open_start_time;
 
 				if (open_time.TotalSeconds > 5) 

@@ -21,8 +21,6 @@ using TALNOVIO.Launcher.Resources;
 using TALNOVIO.Launcher.Settings;
 using Microsoft.Win32;
 using TALNOVIO.Patcher;
-using TALNOVIO.Updater;
-using TALNOVIO.Updater.Configuration;
 using TALNOVIO.Utilities;
 using TALNOVIO.PatcherHelperForms;
 
@@ -31,7 +29,6 @@ using TALNOVIO.PatcherHelperForms;
 using TALNOVIO.Launcher.SmartParts;
 
 using TALNOVIO.Launcher.Forms;
-using Backgrounds = TALNOVIO.Updater.Configuration.Backgrounds;
 
 using Timer = System.Timers.Timer;
 using TALNOVIO.Downloaders;
@@ -40,7 +37,6 @@ using TALNOVIO.Launcher.Data;
 using TALNOVIO.Launcher.Services;
 
 using UnRarNet;
-using Utilities = TALNOVIO.Launcher.Settings.Utilities;
 using TALNOVIO.Logging;
 
 namespace TALNOVIO.Launcher.GameItems
@@ -50,14 +46,14 @@ namespace TALNOVIO.Launcher.GameItems
 		#region Launched Process Notification
 		protected void OnProcessStarted(Process process)
 		{
-			if (bu != null)
-				bu(this, new GameProcessEventArgs(this, process));
+			if (m_ProcessStarted != null)
+				m_ProcessStarted(this, new GameProcessEventArgs(this, process));
 		}
 
 		protected void OnProcessExited(Process process)
 		{
-			if (bv != null)
-				bv(this, new GameProcessEventArgs(this, process));
+			if (m_ProcessExited != null)
+				m_ProcessExited(this, new GameProcessEventArgs(this, process));
 		}
 		#endregion
 
@@ -324,7 +320,7 @@ namespace TALNOVIO.Launcher.GameItems
                 {
                     // An invalid culture defaults to English; German and French are built
                     // directly; any other language asks the user through the language form.
-                    if (curLang == LauncherLanguage.invalid)
+                    if (curLang == LauncherLanguage.en)
                     {
                         LanguageForm.BuildLanguageINIFile(sLocalizationFilepath, "English");
                     }
@@ -840,22 +836,22 @@ namespace TALNOVIO.Launcher.GameItems
 			{
 				lock (this)
 				{
-					bz += value;
+					m_StateChanged += value;
 				}
 			}
 			remove
 			{
 				lock (this)
 				{
-					bz -= value;
+					m_StateChanged -= value;
 				}
 			}
 		}
 
 		protected void OnStateMachineStateChanged(IState oldState, IState newState)
 		{
-			if (bz != null)
-				bz(this, new StateMachineStateChangedEventArgs(oldState, newState));
+			if (m_StateChanged != null)
+				m_StateChanged(this, new StateMachineStateChangedEventArgs(oldState, newState));
 		}
 		#endregion
 		
@@ -867,14 +863,14 @@ namespace TALNOVIO.Launcher.GameItems
 			{
 				lock (this)
 				{
-					bx += value;
+					m_ProperyChanged += value;
 				}
 			}
 			remove
 			{
 				lock (this)
 				{
-					bx -= value;
+					m_ProperyChanged -= value;
 				}
 			}
 		}
@@ -891,14 +887,14 @@ namespace TALNOVIO.Launcher.GameItems
 
 		protected void OnPropertyChanged(PropertyChangedEventArgs args)
 		{
-			if (bx != null)
-				bx(this, args);
+			if (m_ProperyChanged != null)
+				m_ProperyChanged(this, args);
 		}
 		#endregion
 
 		protected void OnAddendumDataChanged()
 		{
-			System.EventHandler eh = bw;
+			System.EventHandler eh = m_AddendumDataChanged;
 			if (eh != null)
 				eh(this, EventArgs.Empty);
 		}
@@ -978,7 +974,7 @@ namespace TALNOVIO.Launcher.GameItems
 					if (directXBaseVersion == GameEntryTypeSystemRequirementsDirectXBaseVersion.Item90c)
 					{
 						if (SystemRequirementsUtilities.GetDirectXVersion() >=
-							DirectXVersion.V9_0_c)
+							BaseDirectXVersion.V90cOrHigher)
 						{
 							bool b = true;
 							// Every listed D3D file must be found; the first one missing fails the
@@ -1058,20 +1054,20 @@ namespace TALNOVIO.Launcher.GameItems
 
 		private void m_mirroredProgressNotifier_OperationProgressChanged(object sender, ProgressEventArgs args)
 		{
-			if (cc != null)
-				cc(this, args);
+			if (m_progressValue != null)
+				m_progressValue(this, args);
 		}
 
 		private void m_mirroredProgressNotifier_OperationEnd(object sender, ProgressEventArgs args)
 		{
-			if (cb != null)
-				cb(this, args);
+			if (m_progressMaximum != null)
+				m_progressMaximum(this, args);
 		}
 
 		private void m_mirroredProgressNotifier_OperationBegin(object sender, ProgressEventArgs args)
 		{
-			if (ca != null)
-				ca(this, args);
+			if (m_statusText != null)
+				m_statusText(this, args);
 		}
 
 		public event ProgressEventHandler OperationBegin
@@ -1080,14 +1076,14 @@ namespace TALNOVIO.Launcher.GameItems
 			{
 				lock (this)
 				{
-					ca += value;
+					m_statusText += value;
 				}
 			}
 			remove
 			{
 				lock (this)
 				{
-					ca -= value;
+					m_statusText -= value;
 				}
 			}
 		}
@@ -1098,14 +1094,14 @@ namespace TALNOVIO.Launcher.GameItems
 			{
 				lock (this)
 				{
-					cb += value;
+					m_progressMaximum += value;
 				}
 			}
 			remove
 			{
 				lock (this)
 				{
-					cb -= value;
+					m_progressMaximum -= value;
 				}
 			}
 		}
@@ -1116,14 +1112,14 @@ namespace TALNOVIO.Launcher.GameItems
 			{
 				lock (this)
 				{
-					cc += value;
+					m_progressValue += value;
 				}
 			}
 			remove
 			{
 				lock (this)
 				{
-					cc -= value;
+					m_progressValue -= value;
 				}
 			}
 		}

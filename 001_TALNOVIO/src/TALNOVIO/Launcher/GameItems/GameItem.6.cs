@@ -2,20 +2,14 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Management;
 
 using TALNOVIO.Logging;
 using TALNOVIO.Launcher.Resources;
 using TALNOVIO.Launcher;
 using TALNOVIO.Launcher.Services;
-using TALNOVIO.Launcher.SupportUI;
 using TALNOVIO.Launcher.Settings;
 using TALNOVIO.Utilities;
-using TALNOVIO.HttpClient;
 using TALNOVIO.Patcher;
-using TALNOVIO.Patcher.PatchData;
-using C = TALNOVIO.WireProtocols.ChallengeResponseProtocol;
-using TALNOVIO.Launcher.CrashRecovery;
 using TALNOVIO.Patcher.PatchUtilities;
 using TALNOVIO.Launcher.GameItems;
 
@@ -563,7 +557,7 @@ namespace TALNOVIO.Launcher.GameItems
                         if (result != null)
                         {
                             unappliedPatches = result.UnappliedPatches;
-                            DownloadablePatchApplicationInfo[] interruptedPatches = result.InterruptedPatches; 
+                            ManifestApplicationInfo[] interruptedPatches = result.InterruptedPatches; 
                         }
 
                         if (ArrayUtilities.IsNullOrEmpty(unappliedPatches))

@@ -2,17 +2,12 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using TALNOVIO.Launcher.Data;
-using TALNOVIO.Launcher.GameItems.CommandHandlers;
-using TALNOVIO.Launcher.Helpers;
 using TALNOVIO.Launcher.Services;
-using TALNOVIO.Launcher.Services.Patcher;
-using TALNOVIO.Launcher.Services.Updater;
 using TALNOVIO.Launcher.Settings;
 using TALNOVIO.Launcher.SmartParts;
 using TALNOVIO.Launcher.StateMachine;
 using TALNOVIO.Logging;
 using TALNOVIO.Patcher;
-using TALNOVIO.Patcher.WorkItems;
 using TALNOVIO.Utilities;
 
 namespace TALNOVIO.Launcher.GameItems

@@ -450,7 +450,7 @@ namespace TALNOVIO.Launcher.GameItems
                 {
                     if (createDesktopShortcut && m_installManifest.Shortcuts.Desktop != null)
                     {
-                        foreach (Shortcut shortcut in m_installManifest.Shortcuts.Desktop)
+                        foreach (Data.Shortcut shortcut in m_installManifest.Shortcuts.Desktop)
                         {
                             GameItem parentGame = (GameItem)m_parent;
                             InstallUtilities.CreateShortcut(parentGame, shortcut);
@@ -459,7 +459,7 @@ namespace TALNOVIO.Launcher.GameItems
 
                     if (createStartMenuShortcut && m_installManifest.Shortcuts.StartMenu != null)
                     {
-                        foreach (Shortcut shortcut in m_installManifest.Shortcuts.StartMenu)
+                        foreach (Data.Shortcut shortcut in m_installManifest.Shortcuts.StartMenu)
                         {
                             GameItem parentGame = (GameItem)m_parent;
                             InstallUtilities.CreateShortcut(parentGame, shortcut);

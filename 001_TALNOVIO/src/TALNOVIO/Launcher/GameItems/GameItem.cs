@@ -7,7 +7,6 @@ namespace TALNOVIO.Launcher.GameItems
     using System.Collections.Generic;
     using System.Diagnostics;
     using System.ComponentModel;
-    using System.Management;
     using System.Runtime.CompilerServices;
     using Microsoft.Win32;
     using TALNOVIO.Logging;
@@ -17,20 +16,14 @@ namespace TALNOVIO.Launcher.GameItems
     using TALNOVIO.Launcher;
     using TALNOVIO.Launcher.Data;
     using TALNOVIO.Launcher.Settings;
-    using TALNOVIO.Launcher.Commands;
-    using TALNOVIO.Launcher.Scheduler;
     using TALNOVIO.Launcher.StateMachine;
     using TALNOVIO.Launcher.Resources;
     using TALNOVIO.Launcher.Services;
 
     using TALNOVIO.Patcher;
-    using TALNOVIO.Patcher.Components;
 
-    using TALNOVIO.Advanced.Downloaders;
     using System.Windows.Forms;
-    using TALNOVIO.Downloaders.Validation;
     using System.Text;
-    using TALNOVIO.Launcher.Data.Commands;
     using TALNOVIO.Launcher.Forms;
     
     #endregion Using directives

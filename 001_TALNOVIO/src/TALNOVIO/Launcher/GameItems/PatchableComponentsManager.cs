@@ -9,7 +9,6 @@ using TALNOVIO.Launcher.Data;
 using TALNOVIO.Launcher.SmartParts;
 using TALNOVIO.Logging;
 using TALNOVIO.Utilities;
-using TALNOVIO.Utilities.IO;
 using TALNOVIO.Launcher.Services;
 using TALNOVIO.Launcher.Settings;
 using System.Text;

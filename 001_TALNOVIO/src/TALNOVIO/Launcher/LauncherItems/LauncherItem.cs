@@ -1,14 +1,11 @@
 using System.ComponentModel.Design;
-using TALNOVIO.Resources;
 
 
-using TALNOVIO.Messaging.Core.Classes;
 
 using TALNOVIO.Launcher;
 using TALNOVIO.Launcher.SmartParts;
 using TALNOVIO.Launcher.Data;
 using TALNOVIO.Launcher.Services;
-using TALNOVIO.Launcher.Constants;
 using TALNOVIO.Launcher.Settings;
 
 namespace TALNOVIO.Launcher.LauncherItems

@@ -21,5 +21,6 @@ namespace TALNOVIO.Launcher.Notification
         PatchApplyRequired,
         PatchApplyStarted,
         PatchApplyCompleted,
+        PatchDownloadRequired,
     }
 }

@@ -3,7 +3,6 @@ using TALNOVIO.Logging;
 using TALNOVIO.Utilities;
 using TALNOVIO.CABUtilities.UIServices;
 using System.Threading;
-using TALNOVIO.Launcher.Services.Interfaces;
 using System.ComponentModel;
 using Microsoft.Practices.CompositeUI;
 using Microsoft.Practices.CompositeUI.Utility;

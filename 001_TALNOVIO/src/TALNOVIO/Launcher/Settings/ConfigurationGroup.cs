@@ -5,7 +5,6 @@ using System.IO;
 using System.Configuration;
 
 using System.Xml;
-using TALNOVIO.UI;
 using System.Windows.Forms;
 using System.Globalization;
 

@@ -1,6 +1,5 @@
 using System.Configuration;
 using System.IO;
-using TALNOVIO.UI;
 
 namespace TALNOVIO.Launcher.Settings
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Configuration;
-using TALNOVIO.UI;
 
 namespace TALNOVIO.Launcher.Settings
 {

@@ -9,7 +9,6 @@ using System.IO;
 using System.Globalization;
 using System.Resources;
 using System.Security.Permissions;
-using TALNOVIO.Launcher.Logging;
 using TALNOVIO.Launcher.Data;
 using TALNOVIO.Utilities;
 

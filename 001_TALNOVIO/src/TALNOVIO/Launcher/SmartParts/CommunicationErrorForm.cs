@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using TALNOVIO.Utilities;
-using TALNOVIO.Utilities.Windows;
 
 namespace TALNOVIO.Launcher.SmartParts
 {

@@ -12,7 +12,7 @@ using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.CompositeUI.UIElements;
 using Microsoft.Practices.ObjectBuilder;
 
-using TALNOVIO.Launcher.Constants;
+using static TALNOVIO.Launcher.Constants;
 using TALNOVIO.Launcher.Forms;
 using TALNOVIO.Launcher.GameItems;
 using TALNOVIO.Launcher.Properties;

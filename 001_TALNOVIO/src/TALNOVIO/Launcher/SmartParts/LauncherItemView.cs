@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Microsoft.Practices.CompositeUI.SmartParts;
 
 using TALNOVIO.Launcher.LauncherItems;
+using TALNOVIO.Launcher.Presenters;
 using TALNOVIO.Launcher.GameItems;
 using System.Drawing;
 using System.IO;
@@ -188,7 +189,7 @@ namespace TALNOVIO.Launcher.SmartParts
                 {
                     // The valid commands are copied into a list so the first one can be taken by
                     // index.
-                    List<Command> commands = new List<Command>(gameItem.CurrentState.GetValidCommands());
+                    List<Command> commands = new List<Command>(gameItem.CurrentGameState.GetValidCommands());
                     if (commands.Count > 0)
                     {
                         // the first command should be the primary command that we would normally execute when double-clicking

@@ -11,7 +11,7 @@ using TALNOVIO.Downloaders;
 using TALNOVIO.Launcher.Presenters;
 using TALNOVIO.Launcher.Resources;
 using TALNOVIO.Launcher.Settings;
-using TALNOVIO.Launcher.Constants;
+using static TALNOVIO.Launcher.Constants;
 using TALNOVIO.Logging;
 using TALNOVIO.CABUtilities;
 
@@ -490,7 +490,7 @@ namespace TALNOVIO.Launcher.SmartParts
 				string warning = null;
 
 				// If BITS version is < 2.5, warn the user
-				if ( BITSVersionHelper.HighestSupportedBITSVersion < BITSVersion.V25 )
+				if ( BITSVersionHelper.HighestSupportedBITSVersion < BITSVersion.Version2_5 )
 				{
 					if ( BITSVersionHelper.HighestSupportedBITSVersion == BITSVersion.Disabled )
 					{

@@ -6,7 +6,6 @@ using Microsoft.Practices.CompositeUI.Commands;
 using Microsoft.Practices.CompositeUI.SmartParts;
 
 using TALNOVIO.Launcher.Resources;
-using TALNOVIO.Launcher.Commands;
 
 namespace TALNOVIO.Launcher.SmartParts
 {

@@ -5,17 +5,10 @@ using System.Management;
 using System.Diagnostics;
 using System.Xml.Serialization;
 
-using TALNOVIO.UI;
-using TALNOVIO.Patcher.UI;
 using TALNOVIO.Patcher.Resources;
 using TALNOVIO.Logging;
-using TALNOVIO.Logging.AppenderFramework;
 using TALNOVIO.Utilities;
-using TALNOVIO.Resources;
-using TALNOVIO.Resources.NET;
-using TALNOVIO.Patcher.Library;
 
-using TALNOVIO.Patcher.Data.Patch;
 
 namespace TALNOVIO.Patcher.PatchUtilities
 {

@@ -9,6 +9,8 @@ using TALNOVIO.Utilities;
 
 namespace TALNOVIO.Launcher.WorkItems.ErrorInfo
 {
+	using Properties = TALNOVIO.Launcher.Properties;
+
 	/// <summary>
 	/// Provides the view for presenting the exception generated when patching a game, 
 	/// along with the option to repair or play depending on the problem

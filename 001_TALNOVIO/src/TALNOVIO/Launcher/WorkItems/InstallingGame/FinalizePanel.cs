@@ -7,7 +7,6 @@ using Microsoft.Practices.CompositeUI.WinForms;
 using Microsoft.Practices.CompositeUI.Commands;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.CompositeUI.EventBroker;
-using TALNOVIO.Launcher.Controls;
 using TALNOVIO.Launcher.GameItems;
 using TALNOVIO.Utilities;
 using TALNOVIO.Launcher.Resources;

@@ -9,7 +9,6 @@ using Microsoft.Practices.CompositeUI.Commands;
 using Microsoft.Practices.CompositeUI.SmartParts;
 using Microsoft.Practices.CompositeUI.EventBroker;
 using Microsoft.Practices.ObjectBuilder;
-using TALNOVIO.Launcher.Controls;
 using TALNOVIO.Launcher.GameItems;
 using TALNOVIO.Launcher.Resources;
 using TALNOVIO.Launcher.SmartParts;

@@ -71,7 +71,7 @@ namespace TALNOVIO.Launcher.WorkItems.InstallingGame
 					// the folder.
 					switch(oLanguage)
 					{
-						case Launcher.Settings.LauncherLanguage.English:
+						case Launcher.Settings.LauncherLanguage.en:
 							msg = "The chosen folder is reserved by Windows. " + View.InstallDirectory.ToString();
 							break;
 						default:

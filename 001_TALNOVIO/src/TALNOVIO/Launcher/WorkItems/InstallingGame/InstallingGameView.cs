@@ -11,12 +11,13 @@ using Microsoft.Practices.ObjectBuilder;
 
 using TALNOVIO.Launcher.CustomControls;
 using TALNOVIO.Launcher.GameItems;
-using TALNOVIO.Launcher.WorkflowActivites;
 using DotNetSkin.SkinControls;
 using System;
 
 namespace TALNOVIO.Launcher.WorkItems.InstallingGame
 {
+    using Properties = TALNOVIO.Launcher.Properties;
+
     /// <summary>
     /// Hosts each install step in one deck workspace and shows one step at a time.
     /// </summary>
