@@ -6,7 +6,7 @@ export MONO_IOMAP=all
 dotnet build TALNOVIO.slnx -c Release
 runner="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 set +e
-xvfb-run -a -s "-screen 0 1280x800x24" mono "$runner" tests/bin/TALNOVIO.Tests.dll -noshadow -parallel none -xml tests/bin/results.xml
+xvfb-run -a -s "-screen 0 1280x800x24" mono "$runner" tests/bin/TALNOVIO.Tests.dll -noshadow -noappdomain -parallel none -xml tests/bin/results.xml
 status=$?
 set -e
 python3 - <<'PY'

@@ -110,9 +110,8 @@ namespace WebHostStandIn
 							Respond(stream, "416 Range Not Satisfiable", null, 0, length, head);
 							return;
 						}
-					}
-					if (partial)
 						Respond(stream, "206 Partial Content", file, from, to - from + 1, head, "Content-Range: bytes " + from + "-" + to + "/" + length + "\r\n");
+					}
 					else
 						Respond(stream, "200 OK", file, 0, length, head);
 				}
