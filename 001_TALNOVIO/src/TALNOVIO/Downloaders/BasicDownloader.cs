@@ -230,8 +230,8 @@ namespace TALNOVIO.Downloaders
 				currentFile.TargetFilename.FullName));
 
 			DownloadOperationState fileProgress = (DownloadOperationState)BeginOperation(
-				new DownloadOperationState(OperationType.IndividualDownloadProgress,
-				Resources.SR.OperationDownloadingFile(Path.GetFileName(currentFile.SourceUri.ToString()), fileIndex + 1, internalFileList.Length), this, overallProgress));
+				new DownloadOperationState(OperationType.IndividualDownloadProgress, currentFile.TargetFilename.Name,
+				Resources.SR.OperationDownloadingFile(Path.GetFileName(currentFile.SourceUri.ToString()), fileIndex + 1, internalFileList.Length), this, overallProgress, null));
 			
 			if (currentFile.FileLength >= 0 && currentFile.FileLength != null)
 			{

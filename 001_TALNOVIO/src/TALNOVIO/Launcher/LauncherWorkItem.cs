@@ -1225,7 +1225,7 @@ namespace TALNOVIO.Launcher
 			}
 			else
 			{
-				string appDir = Path.GetDirectoryName(Assembly.GetEntryAssembly().CodeBase);
+				string appDir = Path.GetDirectoryName(new Uri(Assembly.GetEntryAssembly().CodeBase).LocalPath);
 				string launcherPath = Path.Combine(appDir, "NCLauncher.exe");
 				Program.RunProgramOnShutdown(launcherPath, "/WaitForPreviousShutdown+");
 				Application.Exit();

@@ -8,8 +8,8 @@ namespace TALNOVIO.Utilities
 	/// <summary>
 	/// Windows API declarations. Where the system has no kernel32 (Mono off Windows), CopyFileEx
 	/// copies through managed streams with the same progress callbacks, and the user32 window
-	/// calls return their failure values; CreateFile, MoveFileEx and NtQuerySystemInformation
-	/// throw and their callers' own handling applies.
+	/// calls return their failure values; NtQuerySystemInformation reads the processor count and
+	/// /proc/stat; CreateFile and MoveFileEx throw and their callers' own handling applies.
 	/// </summary>
 	[CLSCompliant(false)]
 	public static class Win32
@@ -333,8 +333,60 @@ namespace TALNOVIO.Utilities
 			public uint InterruptCount;
 		}
 
-		[DllImport("ntdll.dll")]
-		public static extern int NtQuerySystemInformation(int SystemInformationClass, IntPtr SystemInformation, int SystemInformationLength, out int ReturnLength);
+		[DllImport("ntdll.dll", EntryPoint = "NtQuerySystemInformation")]
+		static extern int NativeNtQuerySystemInformation(int SystemInformationClass, IntPtr SystemInformation, int SystemInformationLength, out int ReturnLength);
+
+		public static int NtQuerySystemInformation(int SystemInformationClass, IntPtr SystemInformation, int SystemInformationLength, out int ReturnLength)
+		{
+			try
+			{
+				return NativeNtQuerySystemInformation(SystemInformationClass, SystemInformation, SystemInformationLength, out ReturnLength);
+			}
+			catch (DllNotFoundException)
+			{
+			}
+			catch (EntryPointNotFoundException)
+			{
+			}
+			return ProcNtQuerySystemInformation(SystemInformationClass, SystemInformation, SystemInformationLength, out ReturnLength);
+		}
+
+		/// <summary>
+		/// Stand-in for NtQuerySystemInformation where there is no ntdll: the two classes read
+		/// here come from the processor count and /proc/stat (idle ticks of 1/100 s each, given in
+		/// 100 ns units like Windows). Returns STATUS_NOT_IMPLEMENTED (0xC0000002) otherwise.
+		/// </summary>
+		static int ProcNtQuerySystemInformation(int infoClass, IntPtr buffer, int length, out int returnLength)
+		{
+			returnLength = 0;
+			if (infoClass == SystemBasicInformation)
+			{
+				SYSTEM_BASIC_INFORMATION info = new SYSTEM_BASIC_INFORMATION();
+				info.NumberOfProcessors = (byte)Environment.ProcessorCount;
+				Marshal.StructureToPtr(info, buffer, false);
+				returnLength = Marshal.SizeOf(typeof(SYSTEM_BASIC_INFORMATION));
+				return 0;
+			}
+			if (infoClass == SystemProcessorPerformanceInformation && File.Exists("/proc/stat"))
+			{
+				int size = Marshal.SizeOf(typeof(SYSTEM_PROCESSOR_PERFORMANCE_INFORMATION));
+				foreach (string line in File.ReadAllLines("/proc/stat"))
+				{
+					// "cpuN user nice system idle ..."; the "cpu " total line is skipped.
+					string[] fields = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					if (fields.Length < 5 || !fields[0].StartsWith("cpu") || fields[0] == "cpu" || returnLength + size > length)
+						continue;
+					SYSTEM_PROCESSOR_PERFORMANCE_INFORMATION info = new SYSTEM_PROCESSOR_PERFORMANCE_INFORMATION();
+					info.IdleTime = long.Parse(fields[4]) * 100000;
+					info.UserTime = long.Parse(fields[1]) * 100000;
+					info.KernelTime = long.Parse(fields[3]) * 100000 + info.IdleTime;
+					Marshal.StructureToPtr(info, new IntPtr(buffer.ToInt64() + returnLength), false);
+					returnLength += size;
+				}
+				return 0;
+			}
+			return unchecked((int)0xC0000002);
+		}
 
 		#endregion
 	}

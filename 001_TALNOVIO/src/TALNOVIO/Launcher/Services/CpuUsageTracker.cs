@@ -176,7 +176,7 @@ namespace TALNOVIO.Launcher.Services
             int index = 0;
             for (index = 0; index < _cpuCount; index++)
             {   
-                IntPtr systemProcessorPerfDataPointer = new IntPtr((int)sysapiData + (index * sysapiSize));
+                IntPtr systemProcessorPerfDataPointer = new IntPtr((long)sysapiData + (index * sysapiSize));
                 Win32.SYSTEM_PROCESSOR_PERFORMANCE_INFORMATION systemProcessorPerfData =
                         Marshal.PtrToStructure(systemProcessorPerfDataPointer,
                             typeof(Win32.SYSTEM_PROCESSOR_PERFORMANCE_INFORMATION)) as Win32.SYSTEM_PROCESSOR_PERFORMANCE_INFORMATION;

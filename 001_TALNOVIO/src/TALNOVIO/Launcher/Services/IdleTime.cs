@@ -126,9 +126,68 @@ namespace TALNOVIO.Launcher.Services
 			LASTINPUTINFO lii = new LASTINPUTINFO();
 			// cbSize must be set before GetLastInputInfo is called.
 			lii.cbSize = Convert.ToUInt32(Marshal.SizeOf(lii));
-			GetLastInputInfo(ref lii);
+			try
+			{
+				GetLastInputInfo(ref lii);
+			}
+			catch (DllNotFoundException)
+			{
+				return GetX11IdleTime();
+			}
+			catch (EntryPointNotFoundException)
+			{
+				return GetX11IdleTime();
+			}
 			return ((uint)Environment.TickCount - lii.dwTime);
 		}
+
+		#region Stand-in for GetLastInputInfo where there is no user32 (X11: the screen saver extension)
+
+		[StructLayout(LayoutKind.Sequential)]
+		private struct XScreenSaverInfo
+		{
+			public IntPtr window;
+			public int state;
+			public int kind;
+			public UIntPtr tilOrSince;
+			public UIntPtr idle;
+			public UIntPtr eventMask;
+		}
+
+		[DllImport("libX11.so.6")]
+		private static extern IntPtr XOpenDisplay(IntPtr displayName);
+
+		[DllImport("libX11.so.6")]
+		private static extern IntPtr XDefaultRootWindow(IntPtr display);
+
+		[DllImport("libXss.so.1")]
+		private static extern int XScreenSaverQueryInfo(IntPtr display, IntPtr drawable, ref XScreenSaverInfo info);
+
+		private static IntPtr s_display;
+
+		/// <summary>
+		/// Milliseconds since the last keyboard or mouse input the X server saw; throws where
+		/// there is no display or no screen saver extension.
+		/// </summary>
+		private static uint GetX11IdleTime()
+		{
+			if (s_display == IntPtr.Zero)
+			{
+				s_display = XOpenDisplay(IntPtr.Zero);
+				if (s_display == IntPtr.Zero)
+				{
+					throw new InvalidOperationException("No X display to read the idle time from.");
+				}
+			}
+			XScreenSaverInfo info = new XScreenSaverInfo();
+			if (XScreenSaverQueryInfo(s_display, XDefaultRootWindow(s_display), ref info) == 0)
+			{
+				throw new InvalidOperationException("The X server has no screen saver extension.");
+			}
+			return (uint)info.idle.ToUInt64();
+		}
+
+		#endregion
 
 		/// <summary>
 		/// Returns the raw tick count of the last input. On failure it throws with the Win32 error

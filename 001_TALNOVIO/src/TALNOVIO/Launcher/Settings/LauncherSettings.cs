@@ -72,7 +72,7 @@ namespace TALNOVIO.Launcher.Settings
             {
                 // Opens the per-user Run key, so the startup entry applies to the current Windows
                 // user only.
-                RegistryKey runKey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
+                RegistryKey runKey = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");
 
                 if (runKey.GetValue("PriraVio Launcher") == null)
                 {
@@ -83,7 +83,7 @@ namespace TALNOVIO.Launcher.Settings
 
             set
             {
-                RegistryKey runKey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
+                RegistryKey runKey = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");
 
                 // An existing entry is left untouched, so its command line is not refreshed when
                 // true is set again.

@@ -1,0 +1,103 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Xml;
+using Microsoft.Xml.Serialization.GeneratedAssembly;
+using TALNOVIO.Launcher.Data;
+using Xunit;
+
+namespace TALNOVIO.Tests
+{
+	public class LauncherTests
+	{
+		/// <summary>A copy of the built programs with their run-time files (Config/Default/Games.xml
+		/// lists SampleGame, installed under Games/, OtherGame, found nowhere, and a launcher entry).</summary>
+		static string PrepareFolder()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "launcher-" + Guid.NewGuid());
+			foreach (string file in Directory.GetFiles(Programs.BinDirectory, "*", SearchOption.AllDirectories)) {
+				string target = Path.Combine(dir, file.Substring(Programs.BinDirectory.Length + 1));
+				Directory.CreateDirectory(Path.GetDirectoryName(target));
+				File.Copy(file, target);
+			}
+			return dir;
+		}
+
+		static Process Start(string dir, string exe)
+		{
+			return Process.Start(new ProcessStartInfo("mono", exe) { UseShellExecute = false, WorkingDirectory = dir });
+		}
+
+		/// <summary>Waits for a shown window whose title matches the pattern, then sends it keys.</summary>
+		static bool SendKeysToVisibleWindow(string titlePattern, string keys, int timeoutMs)
+		{
+			var watch = Stopwatch.StartNew();
+			while (watch.ElapsedMilliseconds < timeoutMs) {
+				var info = new ProcessStartInfo("xdotool", "search --onlyvisible --name \"" + titlePattern + "\"") {
+					UseShellExecute = false, RedirectStandardOutput = true };
+				string ids;
+				using (var p = Process.Start(info)) {
+					ids = p.StandardOutput.ReadToEnd().Trim();
+					p.WaitForExit();
+				}
+				if (ids.Length > 0) {
+					Thread.Sleep(3000);
+					Process.Start("xdotool", "key --window " + ids.Split('\n')[0] + " " + keys).WaitForExit();
+					return true;
+				}
+				Thread.Sleep(500);
+			}
+			return false;
+		}
+
+		[Fact]
+		public void StubStartsTheLauncherWithTheGamesOfGamesXmlAndFileExitClosesIt()
+		{
+			string dir = PrepareFolder();
+			using (Process launcher = Start(dir, "NCLauncher.exe")) {
+				// The main window is titled "Launcher"; ctrl+x is File > Exit.
+				Assert.True(SendKeysToVisibleWindow("^Launcher$", "ctrl+x", 120000));
+				Assert.True(launcher.WaitForExit(60000));
+				Assert.Equal(0, launcher.ExitCode);
+			}
+			// On closing, the launcher saves one addendum entry per game in its list.
+			var addendum = new XmlDocument();
+			addendum.Load(Path.Combine(dir, "Config/Default/GamesAddendum.xml"));
+			Assert.Equal("Games/SampleGame", addendum.SelectSingleNode("//GameAddendumEntry[@ID='SampleGame']/LastStartLocation").InnerText);
+			Assert.Null(addendum.SelectSingleNode("//GameAddendumEntry[@ID='OtherGame']/LastStartLocation"));
+		}
+
+		[Fact]
+		public void WithoutTheStubTheLauncherShowsItsErrorAndExits3()
+		{
+			using (Process launcher = Start(PrepareFolder(), "_Launcher.exe")) {
+				Assert.True(Programs.PressKeyInWindow("Launcher Error", "Return"));
+				Assert.True(launcher.WaitForExit(60000));
+				Assert.Equal(3, launcher.ExitCode);
+			}
+		}
+
+		[Fact]
+		public void GamesXmlValuesResolvePerRegion()
+		{
+			const string xml = "<LauncherGameListings Version='7'>" +
+				"<LauncherEntry ID='News'><DisplayName DefaultValue='News'/><Url DefaultValue='http://a.example/'/></LauncherEntry>" +
+				"<GameEntry ID='G'><DisplayName DefaultValue='Game'><Value Regions='EU JA' DefaultValue='Spiel'/></DisplayName>" +
+				"<PatchData><ProductName>G</ProductName><SubProductName DefaultValue='Main'/><Inline SupportsPatch='true'>" +
+				"<Servers><ServerRoot DefaultValue='http://us.example/'><Value Regions='EU' DefaultValue='http://eu.example/'/>" +
+				"<Value Regions='EU' DefaultValue='http://eu2.example/'/></ServerRoot></Servers></Inline></PatchData></GameEntry>" +
+				"</LauncherGameListings>";
+			var listings = (LauncherGameListings)new XmlSerializerContract().GetSerializer(typeof(LauncherGameListings))
+				.Deserialize(new StringReader(xml));
+			Assert.Equal("7", listings.Items.Length == 2 ? listings.Version : null);
+			Assert.Equal("http://a.example/", ((LauncherEntryType)listings.Items[0]).Url.ResolvedValue("US", null));
+			var game = (GameEntryType)listings.Items[1];
+			Assert.Equal("Game", game.DisplayName.ResolvedValue("US", null));
+			Assert.Equal("Spiel", game.DisplayName.ResolvedValue("JA", null));
+			RegionBasedValue root = game.PatchData.InlinePatchData.ServersAsInterface.ServerRoot;
+			Assert.Equal("http://eu2.example/", root.ResolvedValue("EU", null));
+			Assert.True(game.PatchData.InlinePatchData.SupportsPatch);
+		}
+	}
+}
