@@ -13,7 +13,7 @@ namespace TALNOVIO.Tests
 	{
 		/// <summary>A copy of the built programs with their run-time files (Config/Default/Games.xml
 		/// lists SampleGame, installed under Games/, OtherGame, found nowhere, and a launcher entry).</summary>
-		static string PrepareFolder()
+		internal static string PrepareFolder()
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "launcher-" + Guid.NewGuid());
 			foreach (string file in Directory.GetFiles(Programs.BinDirectory, "*", SearchOption.AllDirectories)) {

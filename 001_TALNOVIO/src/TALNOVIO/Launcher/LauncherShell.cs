@@ -987,14 +987,20 @@ namespace TALNOVIO.Launcher
 			// addendum file has already been saved here, so it is not written twice.
 			m_rootWorkItem.SaveAddendumFile();
 
-			// On a Windows shutdown, and on Application.Exit (which Mono also passes through
-			// OnClosing), the exit flag is set before Close is called again, so OnClosing skips
-			// the minimize-on-close branch and the window really closes rather than cancelling
-			// into the tray.
-			if(e.CloseReason == CloseReason.WindowsShutDown || e.CloseReason == CloseReason.ApplicationExitCall)
+			// On a Windows shutdown the exit flag is set before Close is called again, so
+			// OnClosing skips the minimize-on-close branch and the window really closes rather
+			// than cancelling into the tray.
+			if(e.CloseReason == CloseReason.WindowsShutDown)
 			{
 				m_bFileMenuExit = true;
 				this.Close();
+			}
+			// Application.Exit (a restart, exit after launch) is not refused: Mono also asks
+			// OnClosing, whose minimize-on-close would cancel it.
+			else if(e.CloseReason == CloseReason.ApplicationExitCall)
+			{
+				m_bFileMenuExit = true;
+				e.Cancel = false;
 			}
 		}
 

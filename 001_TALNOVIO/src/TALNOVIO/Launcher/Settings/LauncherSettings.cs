@@ -20,12 +20,13 @@ namespace TALNOVIO.Launcher.Settings
         }
 
         /// <summary>
-        /// A null default means reading this before it is set casts null to DateTime, which throws.
+        /// DateTime.MinValue until it is first set (the default .NET gives a value type; Mono
+        /// leaves it null).
         /// </summary>
         [ConfigurationProperty("OnceADayTimer", DefaultValue = null)]
         public DateTime OnceADayTimer
         {
-            get { return (DateTime)base["OnceADayTimer"]; }
+            get { return (DateTime)(base["OnceADayTimer"] ?? DateTime.MinValue); }
             set { base["OnceADayTimer"] = value; }
         }
 

@@ -194,6 +194,12 @@ namespace TALNOVIO.Launcher.WorkItems.InstallingGame
             {
                 components.Dispose();
             }
+            // The presenter lets go of the game, so the install's later progress events no longer
+            // reach this closed panel.
+            if (disposing && m_presenter != null)
+            {
+                m_presenter.GameItem = null;
+            }
             base.Dispose(disposing);
         }
 
