@@ -69,8 +69,8 @@ namespace TALNOVIO.Launcher
         }
 
         /// <summary>
-        /// Runs the command with this id among those the current state offers. An id the state no
-        /// longer offers does nothing.
+        /// Runs the command with this id among those offered now (the current state's and the
+        /// game's own). An id no longer offered does nothing.
         /// </summary>
         public void ExecuteCommand(CommandId commandId)
         {
@@ -79,7 +79,7 @@ namespace TALNOVIO.Launcher
                 return;
             }
 
-            foreach (Command command in m_gameItem.CurrentGameState.GetValidCommands())
+            foreach (Command command in GetValidCommands(m_gameItem.CurrentGameState))
             {
                 if (command.Id == commandId)
                 {
@@ -129,9 +129,19 @@ namespace TALNOVIO.Launcher
             else
             {
                 GameItemState state = m_gameItem.CurrentGameState;
-                View.SetValidCommands(new List<Command>(state.GetValidCommands()), state.StateText);
+                View.SetValidCommands(GetValidCommands(state), state.StateText);
                 View.SetStateStatus(state.StateStatus);
             }
+        }
+
+        /// <summary>
+        /// The state's commands, then the ones that belong to the game whatever its state.
+        /// </summary>
+        private List<Command> GetValidCommands(GameItemState state)
+        {
+            List<Command> commands = new List<Command>(state.GetValidCommands());
+            commands.Add(new RequestPropertiesCommand(m_gameItem));
+            return commands;
         }
     }
 

@@ -119,7 +119,9 @@ namespace TALNOVIO.Launcher.GameItems
                }
                ParentGame.LastPlayedDate = DateTime.Now;
 
-               string exeFullPath = Path.Combine(ParentGame.CurrentInstallDirectory, ParentGame.ExecutableFilename);
+               // Full as its name says: an install folder relative to the launcher's folder (Games.xml
+               // search paths) must not be resolved against the game's working directory instead.
+               string exeFullPath = Path.GetFullPath(Path.Combine(ParentGame.CurrentInstallDirectory, ParentGame.ExecutableFilename));
                if (!string.IsNullOrEmpty(ParentGame.GameData.ExeLaunch) && File.Exists(ParentGame.GameData.ExeLaunch))
                {
                    exeFullPath = ParentGame.GameData.ExeLaunch;

@@ -75,17 +75,20 @@ namespace TALNOVIO.Launcher.Services
 
 
             FileSystemWatcher fsw = new FileSystemWatcher( appDirectory, "Updated.xml" );
+            // The watcher's events wake this thread (Mono's WaitForChanged never returns).
+            AutoResetEvent updated = new AutoResetEvent( false );
+            fsw.Created += delegate { updated.Set(); };
+            fsw.Changed += delegate { updated.Set(); };
+            fsw.Renamed += delegate { updated.Set(); };
             fsw.EnableRaisingEvents = true;
 
             // wait for an update
             while (true)
             {
-                // WaitForChanged blocks with no timeout, and a write can raise several changes, so
-                // one update may raise the event more than once.
-                if (fsw.WaitForChanged(WatcherChangeTypes.Created | WatcherChangeTypes.Changed | WatcherChangeTypes.Renamed).Name == "Updated.xml")
-                {
-                    OnLauncherUpdatesAvailable();
-                }
+                // The wait has no timeout, and a write can raise several changes, so one update
+                // may raise the event more than once.
+                updated.WaitOne();
+                OnLauncherUpdatesAvailable();
             }
         }
 

@@ -207,6 +207,10 @@ namespace TALNOVIO.Launcher.SmartParts
         {
             ((System.Windows.Forms.Timer)sender).Stop();
             m_treeView.Show();
+            // Under Mono the shell, first shown minimized, is not marked created again after
+            // ShowInTaskbar remakes its window, so Show gives the tree no window of its own: its
+            // handle is asked for here (where Show made one already, this does nothing).
+            IntPtr treeHandle = m_treeView.Handle;
         }
 
         public void OnSkinLoaded(object sender, LauncherShell.SkinArgs args)

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -13,6 +14,17 @@ namespace TALNOVIO.Launcher.CustomControls.FlatMenu
         {
             RenderMode = ToolStripRenderMode.Professional;
             Renderer = new ToolStripProfessionalRenderer(new FlatColorTable());
+        }
+
+        /// <summary>
+        /// Mono places a strip's items only when the strip turns visible, which it never does on
+        /// a form first shown minimized (the launcher's shell): the items are placed as the strip
+        /// gets its window.
+        /// </summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            PerformLayout();
         }
 
         /// <summary>
