@@ -1,9 +1,13 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Ipc;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml;
 using Microsoft.Xml.Serialization.GeneratedAssembly;
+using TALNOVIO.Launcher;
 using TALNOVIO.Launcher.Data;
 using Xunit;
 
@@ -29,11 +33,11 @@ namespace TALNOVIO.Tests
 			return Process.Start(new ProcessStartInfo("mono", exe) { UseShellExecute = false, WorkingDirectory = dir });
 		}
 
-		/// <summary>Waits for a shown window whose title matches the pattern, then sends it keys.</summary>
-		static bool SendKeysToVisibleWindow(string titlePattern, string keys, int timeoutMs)
+		/// <summary>Waits for a shown window whose title matches the pattern (looks once at least); its id, or null.</summary>
+		static string WaitForVisibleWindow(string titlePattern, int timeoutMs)
 		{
 			var watch = Stopwatch.StartNew();
-			while (watch.ElapsedMilliseconds < timeoutMs) {
+			do {
 				var info = new ProcessStartInfo("xdotool", "search --onlyvisible --name \"" + titlePattern + "\"") {
 					UseShellExecute = false, RedirectStandardOutput = true };
 				string ids;
@@ -41,14 +45,22 @@ namespace TALNOVIO.Tests
 					ids = p.StandardOutput.ReadToEnd().Trim();
 					p.WaitForExit();
 				}
-				if (ids.Length > 0) {
-					Thread.Sleep(3000);
-					Process.Start("xdotool", "key --window " + ids.Split('\n')[0] + " " + keys).WaitForExit();
-					return true;
-				}
+				if (ids.Length > 0)
+					return ids.Split('\n')[0];
 				Thread.Sleep(500);
-			}
-			return false;
+			} while (watch.ElapsedMilliseconds < timeoutMs);
+			return null;
+		}
+
+		/// <summary>Waits for a shown window whose title matches the pattern, then sends it keys.</summary>
+		static bool SendKeysToVisibleWindow(string titlePattern, string keys, int timeoutMs)
+		{
+			string id = WaitForVisibleWindow(titlePattern, timeoutMs);
+			if (id == null)
+				return false;
+			Thread.Sleep(3000);
+			Process.Start("xdotool", "key --window " + id + " " + keys).WaitForExit();
+			return true;
 		}
 
 		[Fact]
@@ -66,6 +78,39 @@ namespace TALNOVIO.Tests
 			addendum.Load(Path.Combine(dir, "Config/Default/GamesAddendum.xml"));
 			Assert.Equal("Games/SampleGame", addendum.SelectSingleNode("//GameAddendumEntry[@ID='SampleGame']/LastStartLocation").InnerText);
 			Assert.Null(addendum.SelectSingleNode("//GameAddendumEntry[@ID='OtherGame']/LastStartLocation"));
+		}
+
+		[Fact]
+		public void ASecondStartHandsItsCommandLineToTheFirstWhichSelectsTheGame()
+		{
+			string dir = PrepareFolder();
+			using (Process launcher = Start(dir, "NCLauncher.exe")) {
+				try {
+					Assert.NotNull(WaitForVisibleWindow("^Launcher$", 120000));
+					// The game panel, headed by the selected game's name, stays hidden until a game is selected.
+					Assert.Null(WaitForVisibleWindow("^Sample Game$", 0));
+					// The first start serves on port 6591, or one further per port another process held (logged).
+					string log;
+					using (var reader = new StreamReader(new FileStream(Path.Combine(dir, "NCLauncher.log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+						log = reader.ReadToEnd();
+					int port = 6591 + Regex.Matches(log.Substring(0, log.IndexOf("Handle First Instance")), "IPC Exception Caught").Count;
+					// As the second start does in SingleInstanceApplication.Run (Mono's named mutexes don't reach it).
+					var commandLine = new CommandLine();
+					commandLine.Parse(new[] { "/LaunchGame=SampleGame" }, false, true);
+					var channel = new IpcChannel();
+					ChannelServices.RegisterChannel(channel, false);
+					try {
+						Type agent = typeof(CommandLine).Assembly.GetType("TALNOVIO.Launcher.SingleInstanceApplication+ServiceRequestAgent");
+						agent.GetMethod("HandleNextInstance").Invoke(Activator.GetObject(agent, "ipc://localhost:" + port + "/ServiceServer"), new object[] { commandLine });
+					} finally {
+						ChannelServices.UnregisterChannel(channel);
+					}
+					Assert.NotNull(WaitForVisibleWindow("^Sample Game$", 30000));
+				} finally {
+					if (!launcher.HasExited)
+						launcher.Kill();
+				}
+			}
 		}
 
 		[Fact]

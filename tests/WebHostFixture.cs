@@ -14,7 +14,8 @@ namespace TALNOVIO.Tests
 	/// </summary>
 	static class WebHostFixture
 	{
-		public static Process StartWebHost(string rootDir, out int port)
+		/// <summary>With requests, every request line the host logs ("GET host/path status") is added to it.</summary>
+		public static Process StartWebHost(string rootDir, out int port, System.Collections.Generic.List<string> requests = null)
 		{
 			var info = new ProcessStartInfo("mono", "\"" + Path.Combine(Programs.BinDirectory, "WebHost.exe") + "\" 0 \"" + rootDir + "\"") {
 				UseShellExecute = false,
@@ -28,7 +29,13 @@ namespace TALNOVIO.Tests
 				Stop(process);
 				throw new InvalidOperationException("WebHost did not start: " + line);
 			}
-			new Thread(() => process.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
+			new Thread(() => {
+				string request;
+				while ((request = process.StandardOutput.ReadLine()) != null)
+					if (requests != null)
+						lock (requests)
+							requests.Add(request);
+			}) { IsBackground = true }.Start();
 			port = int.Parse(match.Groups[1].Value);
 			return process;
 		}
