@@ -485,7 +485,8 @@ namespace TALNOVIO.Launcher
                         }
                         else
                         {
-                            text = SR.GameControlApplyingUpdateFormatString(opState.TargetVersion.ToString());
+                            // A local patch file (/ApplyPatch) comes without a target version.
+                            text = SR.GameControlApplyingUpdateFormatString(Convert.ToString(opState.TargetVersion));
                         }
 
                         progress = opState.ProgressPercent;

@@ -28,6 +28,20 @@ namespace TALNOVIO.Launcher.CustomControls.FlatMenu
         }
 
         /// <summary>
+        /// An item's drop-down is drawn by this strip's renderer too (Mono gives it its own white
+        /// one, on which the white item text can't be seen).
+        /// </summary>
+        protected override void OnItemAdded(ToolStripItemEventArgs e)
+        {
+            base.OnItemAdded(e);
+            ToolStripDropDownItem item = e.Item as ToolStripDropDownItem;
+            if (item != null)
+            {
+                item.DropDown.Renderer = Renderer;
+            }
+        }
+
+        /// <summary>
         /// Flat colours: no gradients, a dark grey body and a lighter grey for the item under the
         /// mouse.
         /// </summary>

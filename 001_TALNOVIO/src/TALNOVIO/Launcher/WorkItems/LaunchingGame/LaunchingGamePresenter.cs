@@ -138,6 +138,10 @@ namespace TALNOVIO.Launcher.WorkItems.LaunchingGame
             {
                 WorkItem.Terminate();
             }
+
+            // The presenter lets go of the game, so later patcher progress no longer reaches this
+            // closed window.
+            GameItem = null;
         }
         #endregion
     }
