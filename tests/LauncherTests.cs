@@ -52,13 +52,16 @@ namespace TALNOVIO.Tests
 			return null;
 		}
 
-		/// <summary>Waits for a shown window whose title matches the pattern, then sends it keys.</summary>
+		/// <summary>Waits for a shown window whose title matches the pattern, then sends it keys. The window
+		/// is looked up again after a pause: under Mono the launcher's first main window gives way to a new one.</summary>
 		static bool SendKeysToVisibleWindow(string titlePattern, string keys, int timeoutMs)
 		{
+			if (WaitForVisibleWindow(titlePattern, timeoutMs) == null)
+				return false;
+			Thread.Sleep(3000);
 			string id = WaitForVisibleWindow(titlePattern, timeoutMs);
 			if (id == null)
 				return false;
-			Thread.Sleep(3000);
 			Process.Start("xdotool", "key --window " + id + " " + keys).WaitForExit();
 			return true;
 		}

@@ -1621,7 +1621,9 @@ namespace TALNOVIO.Launcher
 			bool anotherGameIsRunning = false;
 			foreach (GameItem gameItem in LauncherItems.AllGames)
 			{
-				if (gameItem != game && gameItem.CurrentState is GameItem.RunningState)
+				// A started game goes back to its ready state and is known by its running process
+				// (IsRunning); RunningState is never entered.
+				if (gameItem != game && gameItem.IsRunning)
 				{
 					anotherGameIsRunning = true;
 				}

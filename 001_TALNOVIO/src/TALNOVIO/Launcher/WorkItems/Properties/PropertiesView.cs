@@ -288,15 +288,15 @@ namespace TALNOVIO.Launcher.WorkItems.Properties
             // The language form writes its choice to the TEMP file. Pressing OK commits that
             // choice over LocalizationComponents.ini and resets the game, and the TEMP file is
             // then removed.
-            if (File.Exists(PropertiesGame.LastStartLocation + "\\L10N\\components\\TEMPLocalizationComponents.ini"))
+            if (File.Exists(PropertiesGame.LastStartLocation + "/L10N/components/TEMPLocalizationComponents.ini"))
             {
-                File.Copy(PropertiesGame.LastStartLocation + "\\L10N\\components\\TEMPLocalizationComponents.ini", PropertiesGame.LastStartLocation + "\\L10N\\components\\LocalizationComponents.ini", true);
+                File.Copy(PropertiesGame.LastStartLocation + "/L10N/components/TEMPLocalizationComponents.ini", PropertiesGame.LastStartLocation + "/L10N/components/LocalizationComponents.ini", true);
                 PropertiesGame.Reset();
             }
 
-            if (File.Exists(PropertiesGame.LastStartLocation + "\\L10N\\components\\TEMPLocalizationComponents.ini"))
+            if (File.Exists(PropertiesGame.LastStartLocation + "/L10N/components/TEMPLocalizationComponents.ini"))
             {
-                File.Delete(PropertiesGame.LastStartLocation + "\\L10N\\components\\TEMPLocalizationComponents.ini");
+                File.Delete(PropertiesGame.LastStartLocation + "/L10N/components/TEMPLocalizationComponents.ini");
             }
 
 			//Editing the registry
@@ -470,26 +470,26 @@ namespace TALNOVIO.Launcher.WorkItems.Properties
             parentForm.Close();
 
             // Cancel discards a language choice that was picked but not committed.
-            if (File.Exists(PropertiesGame.LastStartLocation + "\\L10N\\components\\TEMPLocalizationComponents.ini"))
+            if (File.Exists(PropertiesGame.LastStartLocation + "/L10N/components/TEMPLocalizationComponents.ini"))
             {
-                File.Delete(PropertiesGame.LastStartLocation + "\\L10N\\components\\TEMPLocalizationComponents.ini");
+                File.Delete(PropertiesGame.LastStartLocation + "/L10N/components/TEMPLocalizationComponents.ini");
             }
         }
 
         private void m_languageButton_Click(object sender, EventArgs e)
         {
-            string localizationPath = PropertiesGame.LastStartLocation + "\\L10N\\components\\LocalizationComponents.ini";
+            string localizationPath = PropertiesGame.LastStartLocation + "/L10N/components/LocalizationComponents.ini";
 
             // If a choice is still pending from an earlier visit, open the form on it so that
             // choice is shown again.
-            if (File.Exists(PropertiesGame.LastStartLocation + "\\L10N\\components\\TEMPLocalizationComponents.ini"))
+            if (File.Exists(PropertiesGame.LastStartLocation + "/L10N/components/TEMPLocalizationComponents.ini"))
             {
-                localizationPath = PropertiesGame.LastStartLocation + "\\L10N\\components\\TEMPLocalizationComponents.ini";
+                localizationPath = PropertiesGame.LastStartLocation + "/L10N/components/TEMPLocalizationComponents.ini";
             }
 
             var langForm = new LanguageForm(localizationPath);
             // The form always saves to the TEMP file; only OK makes it take effect.
-            langForm.SavePath = PropertiesGame.LastStartLocation + "\\L10N\\components\\TEMPLocalizationComponents.ini";
+            langForm.SavePath = PropertiesGame.LastStartLocation + "/L10N/components/TEMPLocalizationComponents.ini";
             langForm.ShowDialog();
         }
     }

@@ -1,0 +1,280 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Resources;
+using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
+using System.Threading;
+using TALNOVIO.Launcher.Services;
+using Xunit;
+
+namespace TALNOVIO.Tests
+{
+	/// <summary>
+	/// Properties, settings, self-update, notifications, metrics and fetchers, help menu and /Url
+	/// (issue 10, jobs 13-19): the stub starts the launcher from a prepared folder (HOME and Mono's
+	/// registry in it) against the WebHost stand-in, whose request log is kept; keys and clicks go in
+	/// through xdotool, at the places the dialogs' layouts give.
+	/// </summary>
+	public class LauncherShellTests : IDisposable
+	{
+		readonly string m_dir = LauncherTests.PrepareFolder();
+		readonly List<string> m_requests = new List<string>();
+		Process m_host, m_launcher;
+
+		string In(params string[] parts) { return Path.Combine(m_dir, Path.Combine(parts)); }
+
+		static string Text(string name, string table = "Resources.SR")
+		{
+			return new ResourceManager("TALNOVIO.Launcher." + table, typeof(DataByIpFetcher).Assembly).GetString(name);
+		}
+
+		void Serve(string path, string content)
+		{
+			Directory.CreateDirectory(Path.GetDirectoryName(In("www", path)));
+			File.WriteAllText(In("www", path), content);
+		}
+
+		int StartHost()
+		{
+			Directory.CreateDirectory(In("www"));
+			int port;
+			m_host = WebHostFixture.StartWebHost(In("www"), out port, m_requests);
+			return port;
+		}
+
+		/// <summary>The stub with arguments; waits for the launcher's main window.</summary>
+		void Start(string arguments, string path = null)
+		{
+			int port = StartHost();
+			var info = new ProcessStartInfo("mono", "NCLauncher.exe " + arguments) { UseShellExecute = false, WorkingDirectory = m_dir };
+			info.EnvironmentVariables["http_proxy"] = "http://127.0.0.1:" + port + "/";
+			info.EnvironmentVariables["HOME"] = In("home");
+			info.EnvironmentVariables["MONO_REGISTRY_PATH"] = In("home", "machine-registry");
+			if (path != null)
+				info.EnvironmentVariables["PATH"] = path + ":" + Environment.GetEnvironmentVariable("PATH");
+			m_launcher = Process.Start(info);
+			Window("^Launcher$");
+			// Shown, the window is made again (its taskbar button turned on) under another id.
+			Thread.Sleep(3000);
+		}
+
+		static string Main()
+		{
+			return Window("^Launcher$");
+		}
+
+		/// <summary>Stops what is left: the web host, the launcher and a launcher it restarted (its command line names this folder).</summary>
+		public void Dispose()
+		{
+			foreach (string proc in Directory.GetDirectories("/proc")) {
+				int pid;
+				try {
+					if (int.TryParse(Path.GetFileName(proc), out pid) && File.ReadAllText(proc + "/cmdline").Contains(m_dir + "/NCLauncher.exe"))
+						Process.GetProcessById(pid).Kill();
+				} catch (Exception) {
+				}
+			}
+			if (m_launcher != null && !m_launcher.HasExited)
+				m_launcher.Kill();
+			if (m_host != null)
+				WebHostFixture.Stop(m_host);
+		}
+
+		static bool WaitFor(Func<bool> condition, int timeoutMs = 60000)
+		{
+			var watch = Stopwatch.StartNew();
+			while (watch.ElapsedMilliseconds < timeoutMs) {
+				try {
+					if (condition())
+						return true;
+				} catch (IOException) {
+				}
+				Thread.Sleep(300);
+			}
+			return false;
+		}
+
+		static string Xdo(string arguments)
+		{
+			var info = new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true };
+			using (var p = Process.Start(info)) {
+				string output = p.StandardOutput.ReadToEnd().Trim();
+				p.WaitForExit();
+				Thread.Sleep(700);
+				return output;
+			}
+		}
+
+		/// <summary>The id of a shown window (a control is a window of its own, named by its text).</summary>
+		static string Window(string titlePattern)
+		{
+			string ids = "";
+			Assert.True(WaitFor(() => (ids = Xdo("search --onlyvisible --name \"" + titlePattern + "\"")).Length > 0, 120000), "no window " + titlePattern);
+			return ids.Split('\n')[0];
+		}
+
+		[DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);
+		[DllImport("libX11.so.6")] static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+		[DllImport("libX11.so.6")] static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, long[] xevent);
+		[DllImport("libX11.so.6")] static extern int XCloseDisplay(IntPtr display);
+
+		/// <summary>What a window manager sends when the window's close button is clicked: WM_DELETE_WINDOW.</summary>
+		static void ClickCloseButton(string window)
+		{
+			IntPtr display = XOpenDisplay(IntPtr.Zero);
+			// An XClientMessageEvent, 64-bit: type, serial, send_event, display, window, message_type, format, data.
+			long[] message = new long[24];
+			message[0] = 33;
+			message[4] = long.Parse(window);
+			message[5] = XInternAtom(display, "WM_PROTOCOLS", false).ToInt64();
+			message[6] = 32;
+			message[7] = XInternAtom(display, "WM_DELETE_WINDOW", false).ToInt64();
+			XSendEvent(display, new IntPtr(message[4]), false, IntPtr.Zero, message);
+			XCloseDisplay(display);
+		}
+
+		string Log()
+		{
+			using (var reader = new StreamReader(new FileStream(In("NCLauncher.log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+				return reader.ReadToEnd();
+		}
+
+		bool Requested(string fragment)
+		{
+			lock (m_requests)
+				return m_requests.Exists(r => r.Contains(fragment));
+		}
+
+		[Fact]
+		public void PropertiesFromTheGamesMenuSaveItsArgumentsAndLanguage()
+		{
+			string games = In("Config", "Default", "Games.xml");
+			File.WriteAllText(games, File.ReadAllText(games).Replace("<Exe>SampleGame.exe</Exe>", "<Exe>SampleGame.exe</Exe><LanguageSelection>true</LanguageSelection>"));
+			Start("");
+			// Select Sample Game in the list (its panel shows), then its menu's last item, Properties.
+			Xdo("windowfocus " + Main());
+			Xdo("mousemove --window " + Main() + " 60 114 click 1");
+			Window("^Sample Game$");
+			Xdo("mousemove --window " + Main() + " 60 114 click 3");
+			Xdo("key Up Return");
+			string properties = Window("^" + string.Format(Text("PropertiesWindowTitle"), "Sample Game") + "$");
+			Window("^Games/SampleGame$");
+			// The language button and German in the language form (English texts of LocalizedStrings).
+			Xdo("mousemove --window " + Window("^Language Options$") + " 8 8 click 1");
+			Xdo("mousemove --window " + Window("^German$") + " 5 8 click 1");
+			Xdo("mousemove --window " + properties + " 100 96 click 1");
+			Xdo("type -- -windowed");
+			Xdo("key Return");
+			Assert.True(WaitFor(() => File.ReadAllText(In("Config", "Default", "GamesAddendum.xml")).Contains("<UserGameArguments>-windowed</UserGameArguments>")));
+			Assert.Equal("[de_language]", File.ReadAllText(In("Games", "SampleGame", "L10N", "components", "LocalizationComponents.ini")).Trim());
+		}
+
+		[Fact]
+		public void SettingsAreSavedAndMetricsStartWhenAllowedAndALanguageChangeAsksForARestart()
+		{
+			Start("");
+			Assert.False(Requested("/Metrics/"));
+			Xdo("key --window " + Main() + " ctrl+s");
+			string settings = Window("^" + Text("LauncherSettingsViewTitle") + "$");
+			// The Advanced tab; its "Send anonymous usage information" box; French in the language list.
+			Xdo("mousemove --window " + settings + " 330 12 click 1");
+			Xdo("mousemove --window " + settings + " 60 253 click 1");
+			Xdo("mousemove --window " + settings + " 74 184 click 1");
+			Xdo("mousemove --window " + settings + " 43 218 click 1");
+			Xdo("key --window " + settings + " Return");
+			// Later, in the restart prompt.
+			Xdo("key --window " + Window("^" + Text("RestartDialogDefaultReason") + "$") + " Escape");
+			Assert.True(WaitFor(() => Requested("/SettingsRestartPrompt/RestartLater")));
+			Assert.True(Requested("/Metrics/Launcher/MetricsStartedSettingsChanged/"));
+			Assert.Contains("AllowMetrics=\"True\"", File.ReadAllText(In("Config", "Default", "NCLauncher.config")));
+			Assert.Contains("<Language UICulture=\"fr\" />", File.ReadAllText(In("Launcher.config")));
+		}
+
+		[Fact]
+		public void ALauncherUpdateOnThePatchServerRestartsTheLauncher()
+		{
+			Serve("launcher.example/NCLauncher/Manifests/CurrentVersion.xml", "<NCPatchServerResponse><CurrentVersion CurrentVersion=\"1.0.0.1\"/></NCPatchServerResponse>");
+			Serve("launcher.example/NCLauncher/Manifests/PatchListManifest.xml", "<NCPatchServerResponse><PatchListManifest><Patches ProductName=\"NCLauncher\" SubProductName=\"Main\">"
+				+ "<Patch PatchName=\"L1\" FromVersion=\"1.0.0.0\" TargetVersion=\"1.0.0.1\" RelativePath=\"L1.ncpatch\" Type=\"VersionTargeted\"/></Patches></PatchListManifest></NCPatchServerResponse>");
+			// A patch of the launcher's own product given to /ApplyPatch makes it check its patch server.
+			File.WriteAllBytes(In("L1.ncpatch"), LauncherUpdateTests.Update2("NCLauncher"));
+			Start("/ApplyPatch=" + In("L1.ncpatch"));
+			Xdo("key --window " + Window("^" + Text("buttonRestart.Text", "SmartParts.RestartPrompt") + "$") + " Return");
+			Assert.True(m_launcher.WaitForExit(60000));
+			Assert.True(Requested("launcher.example/NCLauncher/Manifests/PatchListManifest.xml"));
+			// The launcher started again, after the first had gone.
+			Assert.True(WaitFor(() => Log().Contains("NCLauncher.exe /WaitForPreviousShutdown+") && Log().Contains("Previous Shutdown Occured")
+				&& Regex.Matches(Log(), "Handle First Instance").Count == 2));
+		}
+
+		[Fact]
+		public void ADownloadedGameUpdateIsNotified()
+		{
+			LauncherUpdateTests.PublishSampleGame(In("www"));
+			Start("");
+			// Downloaded by itself (auto download), not yet applied (the user is not idle).
+			Window("^" + Regex.Escape(string.Format(Text("Notification_PatchApplyRequired_Text"), "Sample Game", "2.0.0.0")) + "$");
+		}
+
+		[Fact]
+		public void TheFetchersParseWhatTheHostServes()
+		{
+			Serve("launcher.example/launcher_lang.php", "<DataByIp/>");
+			Serve("launcher.example/us/help/license_info.xml", "<LicenseInfos/>");
+			IWebProxy proxy = WebRequest.DefaultWebProxy;
+			WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", StartHost());
+			// The fetchers leave their responses open: more than the default two connections.
+			ServicePointManager.DefaultConnectionLimit = 10;
+			try {
+				Assert.NotNull(DataByIpFetcher.FetchData());
+				Assert.NotNull(LicenseInfoFetcher.FetchData());
+				Serve("launcher.example/launcher_lang.php", "<html>not the data</html>");
+				File.Delete(In("www", "launcher.example/us/help/license_info.xml"));
+				Assert.Null(DataByIpFetcher.FetchData());
+				Assert.Null(LicenseInfoFetcher.FetchData());
+			} finally {
+				WebRequest.DefaultWebProxy = proxy;
+			}
+		}
+
+		[Fact]
+		public void TheHelpMenuOpensItsPagesAndTheAboutBox()
+		{
+			// The desktop's opener records what it is asked to open.
+			Directory.CreateDirectory(In("bin"));
+			File.WriteAllText(In("bin", "xdg-open"), "#!/bin/sh\necho \"$1\" >> '" + In("opened.txt") + "'\n");
+			Process.Start("chmod", "+x " + In("bin", "xdg-open")).WaitForExit();
+			Start("", In("bin"));
+			Xdo("key --window " + Main() + " ctrl+r");
+			Assert.True(WaitFor(() => File.Exists(In("opened.txt")) && File.ReadAllText(In("opened.txt")) == "http://us.gameportal.example/en/support/\n"));
+			Xdo("key --window " + Main() + " ctrl+b");
+			Window("^" + Text("$this.Text", "SmartParts.LauncherAboutForm") + "$");
+		}
+
+		[Fact]
+		public void ClosingAsksToRunInTheBackgroundAndKeepsTheLauncherInTheTray()
+		{
+			Start("");
+			ClickCloseButton(Main());
+			Xdo("mousemove --window " + Window("^" + Text("m_runInBackgroundButton.Text", "RunInBackgroundPrompt") + "$") + " 8 8 click 1");
+			// Hidden, with the tray icon's balloon; asked once; started with the user's session from now on.
+			Window("^" + Text("NotifyIcon_Bubble_Text") + "$");
+			Assert.Equal("", Xdo("search --onlyvisible --name \"^Launcher$\""));
+			string settings = File.ReadAllText(In("Config", "Default", "NCLauncher.config"));
+			Assert.Contains("QuestionAskedMinimizeOnClose=\"True\"", settings);
+			Assert.Contains("MinimizeOnClose=\"True\"", settings);
+			string run = In("home", ".mono", "registry", "CurrentUser", "software", "microsoft", "windows", "currentversion", "run", "values.xml");
+			Assert.True(WaitFor(() => File.ReadAllText(run).Contains(In("NCLauncher.exe") + " /Minimized")));
+		}
+
+		[Fact]
+		public void AProtocolLinkIsReadAsACommandLine()
+		{
+			Start("\"/Url=NCLauncher:/LaunchGame=NoSuchGame\"");
+			Assert.True(WaitFor(() => Log().Contains("GameID does not exist: NoSuchGame")));
+		}
+	}
+}
