@@ -40,7 +40,7 @@ namespace TALNOVIO.Tests
 		/// (1.0.0.0 to 2.0.0.0) and a repair patch for 1.0.0.0 whose file group holds data.txt (served
 		/// from LiveRepair/data/data.txt, the repair root for versions other than the server's);
 		/// &lt;www&gt;/launcher.example/LauncherMetadata.xml names
-		/// MainGamesVersion 1, the version of the shipped Games.xml.
+		/// MainGamesVersion 1, the version of the shipped Games.xml, and the launcher is at its latest version.
 		/// </summary>
 		public static void PublishSampleGame(string www)
 		{
@@ -70,6 +70,10 @@ namespace TALNOVIO.Tests
 			Directory.CreateDirectory(Path.Combine(www, "launcher.example"));
 			File.WriteAllText(Path.Combine(www, "launcher.example", "LauncherMetadata.xml"),
 				"<LauncherMetadata><MainGamesVersion>1</MainGamesVersion><Extensions/></LauncherMetadata>");
+			// The launcher's own patch server: up to date (its Update command checks it first).
+			Directory.CreateDirectory(Path.Combine(www, "launcher.example", "NCLauncher", "Manifests"));
+			File.WriteAllText(Path.Combine(www, "launcher.example", "NCLauncher", "Manifests", "CurrentVersion.xml"),
+				"<NCPatchServerResponse><CurrentVersion CurrentVersion=\"1.0.0.0\"/></NCPatchServerResponse>");
 		}
 
 		readonly string m_dir = LauncherTests.PrepareFolder(), m_www, m_game;
@@ -146,14 +150,14 @@ namespace TALNOVIO.Tests
 		}
 
 		/// <summary>
-		/// Waits for a shown window whose title starts with title; with click, clicks it (a button is a
-		/// window of its own), or clicks at x, y in it with the button given.
+		/// Waits for a shown window titled title (xdotool matches regardless of case); with click, clicks it
+		/// (a button is a window of its own), or clicks at x, y in it with the button given.
 		/// </summary>
 		static void Window(string title, bool click = false, int x = 0, int y = 0, int button = 1)
 		{
 			string ids = "";
 			Assert.True(WaitFor(() => {
-				var info = new ProcessStartInfo("xdotool", "search --onlyvisible --name \"^" + Regex.Replace(title, @"[][.()*+?{}|^$\\]", ".") + "\"") {
+				var info = new ProcessStartInfo("xdotool", "search --onlyvisible --name \"^" + Regex.Replace(title, @"[][.()*+?{}|^$\\]", ".") + "$\"") {
 					UseShellExecute = false, RedirectStandardOutput = true };
 				using (var p = Process.Start(info)) {
 					ids = p.StandardOutput.ReadToEnd().Trim();
@@ -220,7 +224,7 @@ namespace TALNOVIO.Tests
 		}
 
 		[Fact]
-		public void CheckCommandFindsTheUpdateWhoseDownloadPausesAndResumes()
+		public void CheckCommandFindsTheUpdateWhoseDownloadPausesResumesAndApplies()
 		{
 			// The patch comes from a second host, stopped for now: its download waits until the host goes on.
 			string slow = Path.Combine(m_dir, "slow"), list = Path.Combine(m_www, "patch.example", "SampleGame", "Manifests", "PatchListManifest.xml");
@@ -243,11 +247,14 @@ namespace TALNOVIO.Tests
 				Window(Text("DownloadingUpdatesPausedStateText"));
 				Command(1);
 				Window(Text("ReadyToApplyUpdatesStateText"));
+				Assert.Equal(Update2(), File.ReadAllBytes(Path.Combine(m_game, "NCPatcher.SampleGame.Main", "Downloads", "Update2.ncpatch")));
+				Assert.True(HasVersion("1.0.0.0"));
+				// The game's main button applies it.
+				Window(Text("CommandUpdate").ToUpper(), true);
+				Assert.True(WaitFor(() => File.Exists(Path.Combine(m_game, "new.txt")) && HasVersion("2.0.0.0")));
 			} finally {
 				WebHostFixture.Stop(slowHost);
 			}
-			Assert.Equal(Update2(), File.ReadAllBytes(Path.Combine(m_game, "NCPatcher.SampleGame.Main", "Downloads", "Update2.ncpatch")));
-			Assert.True(HasVersion("1.0.0.0"));
 		}
 
 		[Fact]
@@ -312,28 +319,19 @@ namespace TALNOVIO.Tests
 		}
 
 		[Fact]
-		public void ApplyPatchSwitchAppliesALocalPatchFile()
+		public void ApplyPatchSwitchRefusesAnotherGamesPatchAndAppliesTheGamesOwn()
 		{
+			string other = Path.Combine(m_dir, "Other.ncpatch"), own = Path.Combine(m_dir, "Update2.ncpatch");
+			File.WriteAllBytes(other, Update2("OtherProduct"));
+			File.WriteAllBytes(own, Update2());
 			// No patch server: the check fails, and the game waits in its error state for a patch.
 			Directory.Delete(Path.Combine(m_www, "patch.example"), true);
-			string patch = Path.Combine(m_dir, "Update2.ncpatch");
-			File.WriteAllBytes(patch, Update2());
-			Start();
-			Assert.True(WaitFor(() => Log().Contains("Creating ErrorState")));
-			StartAgain("/ApplyPatch=" + patch);
-			Assert.True(WaitFor(() => File.Exists(Path.Combine(m_game, "new.txt")) && HasVersion("2.0.0.0")));
-		}
-
-		[Fact]
-		public void ApplyPatchForAnotherGameIsRefused()
-		{
-			string patch = Path.Combine(m_dir, "Other.ncpatch");
-			File.WriteAllBytes(patch, Update2("OtherProduct"));
-			Directory.Delete(Path.Combine(m_www, "patch.example"), true);
-			Start("/ApplyPatch=" + patch);
+			Start("/ApplyPatch=" + other);
 			Window(Text("ErrorNoProductsFoundToPatch", "OtherProduct.Main"));
-			Assert.False(File.Exists(Path.Combine(m_game, "new.txt")));
+			Assert.True(WaitFor(() => Log().Contains("Creating ErrorState")));
 			Assert.True(HasVersion("1.0.0.0"));
+			StartAgain("/ApplyPatch=" + own);
+			Assert.True(WaitFor(() => File.Exists(Path.Combine(m_game, "new.txt")) && HasVersion("2.0.0.0")));
 		}
 
 		[Fact]
