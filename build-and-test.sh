@@ -6,12 +6,15 @@ export MONO_IOMAP=all
 dotnet build TALNOVIO.slnx -c Release
 runner="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 set +e
-xvfb-run -a -s "-screen 0 1280x800x24" mono "$runner" tests/bin/TALNOVIO.Tests.dll -noshadow -noappdomain -parallel none -xml tests/bin/results.xml
+xvfb-run -a -s "-screen 0 1280x800x24 -noreset" mono "$runner" tests/bin/TALNOVIO.Tests.dll -noshadow -noappdomain -parallel none -xml tests/bin/results.xml
 status=$?
 set -e
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
 a = ET.parse("tests/bin/results.xml").getroot().find("assembly")
+for t in a.iter("test"):
+    if t.get("result") == "Fail":
+        print("failed: " + t.get("name"))
 print("xunit: %s passed, %s failed, %s skipped" % (int(a.get("passed")), int(a.get("failed")) + int(a.get("errors", 0)), int(a.get("skipped"))))
 PY
 exit $status
