@@ -25,6 +25,9 @@ namespace TALNOVIO.Tests
 				Directory.CreateDirectory(Path.GetDirectoryName(target));
 				File.Copy(file, target);
 			}
+			// The pointer is left where the last test clicked: off the windows to come, or Mono's LinkLabel can
+			// throw on a mouse move before its first layout.
+			Process.Start("xdotool", "mousemove 0 0").WaitForExit();
 			return dir;
 		}
 
