@@ -114,7 +114,28 @@ namespace TALNOVIO.Launcher
 
 		private static void RunSplash(object splash)
 		{
+			SynchronizationContext.SetSynchronizationContext(new SplashSynchronizationContext((Form)splash));
 			Application.Run((Form)splash);
+		}
+
+		/// <summary>
+		/// Posts to the splash form's own thread, as the context Application.Run sets up on .NET does.
+		/// Mono leaves the thread's default context, so the splash's worker would report its progress,
+		/// and close the form, from pool threads.
+		/// </summary>
+		private sealed class SplashSynchronizationContext : SynchronizationContext
+		{
+			private readonly Form m_splash;
+
+			public SplashSynchronizationContext(Form splash)
+			{
+				m_splash = splash;
+			}
+
+			public override void Post(SendOrPostCallback callback, object state)
+			{
+				m_splash.BeginInvoke(callback, state);
+			}
 		}
 
 		/// <summary>
