@@ -80,9 +80,7 @@ namespace TALNOVIO.Tests
 
 		static bool WaitFor(Func<bool> condition)
 		{
-			for (int i = 0; i < 300 && !condition(); i++)
-				Thread.Sleep(100);
-			return condition();
+			return Programs.WaitFor(condition, 30000);
 		}
 
 		[Fact]

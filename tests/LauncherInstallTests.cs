@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Resources;
 using System.Text;
-using System.Threading;
 using System.Xml;
 using TALNOVIO.Tests.Patching;
 using Xunit;
@@ -65,27 +64,12 @@ namespace TALNOVIO.Tests
 		/// <summary>Waits for a shown window whose title starts with title; with click, clicks it (a button is a window of its own).</summary>
 		static void Window(string title, bool click = false)
 		{
-			string ids = "";
-			Assert.True(WaitFor(() => {
-				var info = new ProcessStartInfo("xdotool", "search --onlyvisible --name \"^" + System.Text.RegularExpressions.Regex.Replace(title, @"[][.()*+?{}|^$\\]", ".") + "\"") {
-					UseShellExecute = false, RedirectStandardOutput = true };
-				using (var p = Process.Start(info)) {
-					ids = p.StandardOutput.ReadToEnd().Trim();
-					p.WaitForExit();
-				}
-				return ids.Length > 0;
-			}), "no window " + title);
-			Thread.Sleep(1500);
-			if (click)
-				Process.Start("xdotool", "mousemove --window " + ids.Split('\n')[0] + " 8 8 click 1").WaitForExit();
+			Programs.Window(Programs.TitlePattern(title, false), 60000, click);
 		}
 
 		static bool WaitFor(Func<bool> condition, int timeoutMs = 60000)
 		{
-			var watch = Stopwatch.StartNew();
-			while (!condition() && watch.ElapsedMilliseconds < timeoutMs)
-				Thread.Sleep(300);
-			return condition();
+			return Programs.WaitFor(condition, timeoutMs);
 		}
 
 		/// <summary>Runs the stub with /Install=OtherGame from a fresh launcher folder until clicks is done.</summary>

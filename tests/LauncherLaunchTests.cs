@@ -3,7 +3,6 @@ using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
 using System.Resources;
-using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml;
 using Xunit;
@@ -89,27 +88,12 @@ namespace TALNOVIO.Tests
 		/// <summary>Waits for a shown window whose title starts with title; with click, clicks it (a button is a window of its own).</summary>
 		static void Window(string title, bool click = false)
 		{
-			string ids = "";
-			Assert.True(WaitFor(() => {
-				var info = new ProcessStartInfo("xdotool", "search --onlyvisible --name \"^" + Regex.Replace(title, @"[][.()*+?{}|^$\\]", ".") + "\"") {
-					UseShellExecute = false, RedirectStandardOutput = true };
-				using (var p = Process.Start(info)) {
-					ids = p.StandardOutput.ReadToEnd().Trim();
-					p.WaitForExit();
-				}
-				return ids.Length > 0;
-			}), "no window " + title);
-			Thread.Sleep(1500);
-			if (click)
-				Process.Start("xdotool", "mousemove --window " + ids.Split('\n')[0] + " 8 8 click 1").WaitForExit();
+			Programs.Window(Programs.TitlePattern(title, false), 120000, click);
 		}
 
 		static bool WaitFor(Func<bool> condition, int timeoutMs = 120000)
 		{
-			var watch = Stopwatch.StartNew();
-			while (!condition() && watch.ElapsedMilliseconds < timeoutMs)
-				Thread.Sleep(300);
-			return condition();
+			return Programs.WaitFor(condition, timeoutMs);
 		}
 
 		[Fact]

@@ -111,9 +111,10 @@ namespace TALNOVIO.Tests
 		/// <summary>The id of a shown window (a control is a window of its own, named by its text).</summary>
 		static string Window(string titlePattern)
 		{
-			string ids = "";
-			Assert.True(WaitFor(() => (ids = Xdo("search --onlyvisible --name \"" + titlePattern + "\"")).Length > 0, 120000), "no window " + titlePattern);
-			return ids.Split('\n')[0];
+			string id = Programs.VisibleWindow(titlePattern, 120000);
+			Assert.True(id != null, "no window " + titlePattern);
+			Thread.Sleep(700);
+			return id;
 		}
 
 		[DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);

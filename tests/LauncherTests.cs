@@ -36,33 +36,37 @@ namespace TALNOVIO.Tests
 			return Process.Start(new ProcessStartInfo("mono", exe) { UseShellExecute = false, WorkingDirectory = dir });
 		}
 
-		/// <summary>Waits for a shown window whose title matches the pattern (looks once at least); its id, or null.</summary>
-		static string WaitForVisibleWindow(string titlePattern, int timeoutMs)
+		/// <summary>
+		/// A second start's switches, handed over as SingleInstanceApplication.Run does it (Mono's named mutexes
+		/// don't reach other processes): HandleNextInstance on the IPC port of the launcher started in dir.
+		/// </summary>
+		internal static void HandOver(string dir, params string[] switches)
 		{
-			var watch = Stopwatch.StartNew();
-			do {
-				var info = new ProcessStartInfo("xdotool", "search --onlyvisible --name \"" + titlePattern + "\"") {
-					UseShellExecute = false, RedirectStandardOutput = true };
-				string ids;
-				using (var p = Process.Start(info)) {
-					ids = p.StandardOutput.ReadToEnd().Trim();
-					p.WaitForExit();
-				}
-				if (ids.Length > 0)
-					return ids.Split('\n')[0];
-				Thread.Sleep(500);
-			} while (watch.ElapsedMilliseconds < timeoutMs);
-			return null;
+			string log;
+			using (var reader = new StreamReader(new FileStream(Path.Combine(dir, "NCLauncher.log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+				log = reader.ReadToEnd();
+			// The first start serves on port 6591, or one further per port another process held (logged).
+			int port = 6591 + Regex.Matches(log.Substring(0, log.IndexOf("Handle First Instance")), "IPC Exception Caught").Count;
+			var commandLine = new CommandLine();
+			commandLine.Parse(switches, false, true);
+			var channel = new IpcChannel();
+			ChannelServices.RegisterChannel(channel, false);
+			try {
+				Type agent = typeof(CommandLine).Assembly.GetType("TALNOVIO.Launcher.SingleInstanceApplication+ServiceRequestAgent");
+				agent.GetMethod("HandleNextInstance").Invoke(Activator.GetObject(agent, "ipc://localhost:" + port + "/ServiceServer"), new object[] { commandLine });
+			} finally {
+				ChannelServices.UnregisterChannel(channel);
+			}
 		}
 
 		/// <summary>Waits for a shown window whose title matches the pattern, then sends it keys. The window
 		/// is looked up again after a pause: under Mono the launcher's first main window gives way to a new one.</summary>
 		static bool SendKeysToVisibleWindow(string titlePattern, string keys, int timeoutMs)
 		{
-			if (WaitForVisibleWindow(titlePattern, timeoutMs) == null)
+			if (Programs.VisibleWindow(titlePattern, timeoutMs) == null)
 				return false;
 			Thread.Sleep(3000);
-			string id = WaitForVisibleWindow(titlePattern, timeoutMs);
+			string id = Programs.VisibleWindow(titlePattern, timeoutMs);
 			if (id == null)
 				return false;
 			Process.Start("xdotool", "key --window " + id + " " + keys).WaitForExit();
@@ -92,26 +96,11 @@ namespace TALNOVIO.Tests
 			string dir = PrepareFolder();
 			using (Process launcher = Start(dir, "NCLauncher.exe")) {
 				try {
-					Assert.NotNull(WaitForVisibleWindow("^Launcher$", 120000));
+					Assert.NotNull(Programs.VisibleWindow("^Launcher$", 120000));
 					// The game panel, headed by the selected game's name, stays hidden until a game is selected.
-					Assert.Null(WaitForVisibleWindow("^Sample Game$", 0));
-					// The first start serves on port 6591, or one further per port another process held (logged).
-					string log;
-					using (var reader = new StreamReader(new FileStream(Path.Combine(dir, "NCLauncher.log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-						log = reader.ReadToEnd();
-					int port = 6591 + Regex.Matches(log.Substring(0, log.IndexOf("Handle First Instance")), "IPC Exception Caught").Count;
-					// As the second start does in SingleInstanceApplication.Run (Mono's named mutexes don't reach it).
-					var commandLine = new CommandLine();
-					commandLine.Parse(new[] { "/LaunchGame=SampleGame" }, false, true);
-					var channel = new IpcChannel();
-					ChannelServices.RegisterChannel(channel, false);
-					try {
-						Type agent = typeof(CommandLine).Assembly.GetType("TALNOVIO.Launcher.SingleInstanceApplication+ServiceRequestAgent");
-						agent.GetMethod("HandleNextInstance").Invoke(Activator.GetObject(agent, "ipc://localhost:" + port + "/ServiceServer"), new object[] { commandLine });
-					} finally {
-						ChannelServices.UnregisterChannel(channel);
-					}
-					Assert.NotNull(WaitForVisibleWindow("^Sample Game$", 30000));
+					Assert.Null(Programs.VisibleWindow("^Sample Game$", 0));
+					HandOver(dir, "/LaunchGame=SampleGame");
+					Assert.NotNull(Programs.VisibleWindow("^Sample Game$", 30000));
 				} finally {
 					if (!launcher.HasExited)
 						launcher.Kill();

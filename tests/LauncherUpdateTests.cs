@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Resources;
-using System.Runtime.Remoting.Channels;
-using System.Runtime.Remoting.Channels.Ipc;
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Threading;
 using TALNOVIO.Launcher;
 using TALNOVIO.Tests.Patching;
@@ -104,15 +101,15 @@ namespace TALNOVIO.Tests
 		/// <summary>Clicks Sample Game in the main window's list (its place in the shipped skin), which shows its panel.</summary>
 		static void SelectSampleGame()
 		{
-			Window("Launcher", false, 61, 114);
+			Window("Launcher", true, 61, 114);
 			Window("Sample Game");
 		}
 
 		/// <summary>Runs the index-th of the selected game's commands from its panel's menu (right click).</summary>
 		static void Command(int index)
 		{
-			Window("Launcher", false, 14, 452, 3);
-			Window("Menu PopUp", false, 30, 12 + 19 * index);
+			Window("Launcher", true, 14, 452, 3);
+			Window("Menu PopUp", true, 30, 12 + 19 * index);
 		}
 
 		public void Dispose()
@@ -143,31 +140,16 @@ namespace TALNOVIO.Tests
 
 		static bool WaitFor(Func<bool> condition, int timeoutMs = 90000)
 		{
-			var watch = Stopwatch.StartNew();
-			while (!condition() && watch.ElapsedMilliseconds < timeoutMs)
-				Thread.Sleep(300);
-			return condition();
+			return Programs.WaitFor(condition, timeoutMs);
 		}
 
 		/// <summary>
 		/// Waits for a shown window titled title (xdotool matches regardless of case); with click, clicks it
-		/// (a button is a window of its own), or clicks at x, y in it with the button given.
+		/// (a button is a window of its own) at x, y with the button given.
 		/// </summary>
-		static void Window(string title, bool click = false, int x = 0, int y = 0, int button = 1)
+		static void Window(string title, bool click = false, int x = 8, int y = 8, int button = 1)
 		{
-			string ids = "";
-			Assert.True(WaitFor(() => {
-				var info = new ProcessStartInfo("xdotool", "search --onlyvisible --name \"^" + Regex.Replace(title, @"[][.()*+?{}|^$\\]", ".") + "$\"") {
-					UseShellExecute = false, RedirectStandardOutput = true };
-				using (var p = Process.Start(info)) {
-					ids = p.StandardOutput.ReadToEnd().Trim();
-					p.WaitForExit();
-				}
-				return ids.Length > 0;
-			}), "no window " + title);
-			Thread.Sleep(1500);
-			if (click || x > 0)
-				Process.Start("xdotool", "mousemove --window " + ids.Split('\n')[0] + " " + (click ? "8 8" : x + " " + y) + " click " + button).WaitForExit();
+			Programs.Window(Programs.TitlePattern(title, true), 90000, click, x, y, button);
 		}
 
 		string Log()
@@ -181,26 +163,6 @@ namespace TALNOVIO.Tests
 		bool HasVersion(string version)
 		{
 			return File.ReadAllText(Path.Combine(m_game, "version.ini")).Contains("Version=" + version);
-		}
-
-		/// <summary>
-		/// A second start with these switches, handed over as SingleInstanceApplication.Run does it (Mono's
-		/// named mutexes don't reach other processes): HandleNextInstance on the first start's IPC port.
-		/// </summary>
-		void StartAgain(params string[] switches)
-		{
-			string log = Log();
-			int port = 6591 + Regex.Matches(log.Substring(0, log.IndexOf("Handle First Instance")), "IPC Exception Caught").Count;
-			var commandLine = new CommandLine();
-			commandLine.Parse(switches, false, true);
-			var channel = new IpcChannel();
-			ChannelServices.RegisterChannel(channel, false);
-			try {
-				Type agent = typeof(CommandLine).Assembly.GetType("TALNOVIO.Launcher.SingleInstanceApplication+ServiceRequestAgent");
-				agent.GetMethod("HandleNextInstance").Invoke(Activator.GetObject(agent, "ipc://localhost:" + port + "/ServiceServer"), new object[] { commandLine });
-			} finally {
-				ChannelServices.UnregisterChannel(channel);
-			}
 		}
 
 		[Fact]
@@ -306,7 +268,7 @@ namespace TALNOVIO.Tests
 				// Sample Game's update is downloaded meanwhile; asked to update it, the launcher asks first.
 				SelectSampleGame();
 				Window(Text("ReadyToApplyUpdatesStateText"));
-				var second = new Thread(() => StartAgain("/LaunchGame=SampleGame", "/StartUpdating"));
+				var second = new Thread(() => LauncherTests.HandOver(m_dir, "/LaunchGame=SampleGame", "/StartUpdating"));
 				second.Start();
 				Window(Text("ApplyWhileOtherGameRunningText"));
 				Window(Text("ButtonGenericOK"), true);
@@ -330,7 +292,7 @@ namespace TALNOVIO.Tests
 			Window(Text("ErrorNoProductsFoundToPatch", "OtherProduct.Main"));
 			Assert.True(WaitFor(() => Log().Contains("Creating ErrorState")));
 			Assert.True(HasVersion("1.0.0.0"));
-			StartAgain("/ApplyPatch=" + own);
+			LauncherTests.HandOver(m_dir, "/ApplyPatch=" + own);
 			Assert.True(WaitFor(() => File.Exists(Path.Combine(m_game, "new.txt")) && HasVersion("2.0.0.0")));
 		}
 

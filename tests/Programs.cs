@@ -1,5 +1,9 @@
+using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
 
 namespace TALNOVIO.Tests
 {
@@ -38,27 +42,64 @@ namespace TALNOVIO.Tests
 			}
 		}
 
-		/// <summary>Waits for a window whose title contains title (Xvfb) and sends it a key through xdotool.</summary>
-		public static bool PressKeyInWindow(string title, string key, int timeoutMs = 30000)
+		/// <summary>Checks condition until it holds or the time is up (once at least); its last value.</summary>
+		public static bool WaitFor(Func<bool> condition, int timeoutMs)
 		{
 			var watch = Stopwatch.StartNew();
-			while (watch.ElapsedMilliseconds < timeoutMs) {
-				var info = new ProcessStartInfo("xdotool", "search --name \"" + title + "\"") {
-					UseShellExecute = false, RedirectStandardOutput = true };
-				string ids;
+			while (!condition() && watch.ElapsedMilliseconds < timeoutMs)
+				Thread.Sleep(300);
+			return condition();
+		}
+
+		/// <summary>Waits for a window that xdotool finds with these search options (Xvfb); the first one's id, or null.</summary>
+		static string FindWindow(string searchOptions, int timeoutMs)
+		{
+			string ids = "";
+			WaitFor(() => {
+				var info = new ProcessStartInfo("xdotool", "search " + searchOptions) { UseShellExecute = false, RedirectStandardOutput = true };
 				using (var p = Process.Start(info)) {
 					ids = p.StandardOutput.ReadToEnd().Trim();
 					p.WaitForExit();
 				}
-				if (ids.Length > 0) {
-					System.Threading.Thread.Sleep(500);
-					string id = ids.Split('\n')[0];
-					Process.Start("xdotool", "key --window " + id + " " + key).WaitForExit();
-					return true;
-				}
-				System.Threading.Thread.Sleep(250);
-			}
-			return false;
+				return ids.Length > 0;
+			}, timeoutMs);
+			return ids.Length > 0 ? ids.Split('\n')[0] : null;
+		}
+
+		/// <summary>Waits for a shown window whose title matches the pattern; its id, or null.</summary>
+		public static string VisibleWindow(string titlePattern, int timeoutMs)
+		{
+			return FindWindow("--onlyvisible --name \"" + titlePattern + "\"", timeoutMs);
+		}
+
+		/// <summary>The pattern of the titles that start with title (with whole: that are title), its special characters matching any.</summary>
+		public static string TitlePattern(string title, bool whole)
+		{
+			return "^" + Regex.Replace(title, @"[][.()*+?{}|^$\\]", ".") + (whole ? "$" : "");
+		}
+
+		/// <summary>
+		/// Waits for a shown window whose title matches the pattern (asserts there is one) and gives it a moment; with
+		/// click, clicks it at x, y with the button given (a button is a window of its own).
+		/// </summary>
+		public static void Window(string titlePattern, int timeoutMs, bool click, int x = 8, int y = 8, int button = 1)
+		{
+			string id = VisibleWindow(titlePattern, timeoutMs);
+			Assert.True(id != null, "no window " + titlePattern);
+			Thread.Sleep(1500);
+			if (click)
+				Process.Start("xdotool", "mousemove --window " + id + " " + x + " " + y + " click " + button).WaitForExit();
+		}
+
+		/// <summary>Waits for a window whose title contains title (Xvfb) and sends it a key through xdotool.</summary>
+		public static bool PressKeyInWindow(string title, string key, int timeoutMs = 30000)
+		{
+			string id = FindWindow("--name \"" + title + "\"", timeoutMs);
+			if (id == null)
+				return false;
+			Thread.Sleep(500);
+			Process.Start("xdotool", "key --window " + id + " " + key).WaitForExit();
+			return true;
 		}
 	}
 }
