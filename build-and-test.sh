@@ -15,6 +15,8 @@ a = ET.parse("tests/bin/results.xml").getroot().find("assembly")
 for t in a.iter("test"):
     if t.get("result") == "Fail":
         print("failed: " + t.get("name"))
+        for part in ("message", "stack-trace"):
+            print("\n".join(("  " + (t.findtext("failure/" + part) or "")).splitlines()[:6]))
 print("xunit: %s passed, %s failed, %s skipped" % (int(a.get("passed")), int(a.get("failed")) + int(a.get("errors", 0)), int(a.get("skipped"))))
 PY
 exit $status

@@ -77,8 +77,10 @@ namespace TALNOVIO.Tests
 				} catch (Exception) {
 				}
 			}
-			if (m_launcher != null && !m_launcher.HasExited)
+			if (m_launcher != null && !m_launcher.HasExited) {
 				m_launcher.Kill();
+				m_launcher.WaitForExit();
+			}
 			if (m_host != null)
 				WebHostFixture.Stop(m_host);
 		}
@@ -259,11 +261,13 @@ namespace TALNOVIO.Tests
 		public void ClosingAsksToRunInTheBackgroundAndKeepsTheLauncherInTheTray()
 		{
 			Start("");
-			ClickCloseButton(Main());
+			string main = Main();
+			ClickCloseButton(main);
 			Xdo("mousemove --window " + Window("^" + Text("m_runInBackgroundButton.Text", "RunInBackgroundPrompt") + "$") + " 8 8 click 1");
 			// Hidden, with the tray icon's balloon; asked once; started with the user's session from now on.
+			// (The prompt is titled Launcher too.)
 			Window("^" + Text("NotifyIcon_Bubble_Text") + "$");
-			Assert.Equal("", Xdo("search --onlyvisible --name \"^Launcher$\""));
+			Assert.DoesNotContain(main, Xdo("search --onlyvisible --name \"^Launcher$\"").Split('\n'));
 			string settings = File.ReadAllText(In("Config", "Default", "NCLauncher.config"));
 			Assert.Contains("QuestionAskedMinimizeOnClose=\"True\"", settings);
 			Assert.Contains("MinimizeOnClose=\"True\"", settings);

@@ -104,6 +104,7 @@ namespace TALNOVIO.Tests
 				} finally {
 					if (!launcher.HasExited)
 						launcher.Kill();
+					launcher.WaitForExit();
 				}
 			}
 		}

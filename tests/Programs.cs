@@ -42,13 +42,16 @@ namespace TALNOVIO.Tests
 			}
 		}
 
-		/// <summary>Checks condition until it holds or the time is up (once at least); its last value.</summary>
+		/// <summary>Checks condition until it holds (true) or the time is up (false); once at least.</summary>
 		public static bool WaitFor(Func<bool> condition, int timeoutMs)
 		{
 			var watch = Stopwatch.StartNew();
-			while (!condition() && watch.ElapsedMilliseconds < timeoutMs)
+			while (!condition()) {
+				if (watch.ElapsedMilliseconds >= timeoutMs)
+					return false;
 				Thread.Sleep(300);
-			return condition();
+			}
+			return true;
 		}
 
 		/// <summary>Waits for a window that xdotool finds with these search options (Xvfb); the first one's id, or null.</summary>
@@ -80,15 +83,15 @@ namespace TALNOVIO.Tests
 
 		/// <summary>
 		/// Waits for a shown window whose title matches the pattern (asserts there is one) and gives it a moment; with
-		/// click, clicks it at x, y with the button given (a button is a window of its own).
+		/// click, clicks it at x, y with the button given (a button is a window of its own). The window is looked up
+		/// again for the click: under Mono the launcher's first main window gives way to a new one.
 		/// </summary>
 		public static void Window(string titlePattern, int timeoutMs, bool click, int x = 8, int y = 8, int button = 1)
 		{
-			string id = VisibleWindow(titlePattern, timeoutMs);
-			Assert.True(id != null, "no window " + titlePattern);
+			Assert.True(VisibleWindow(titlePattern, timeoutMs) != null, "no window " + titlePattern);
 			Thread.Sleep(1500);
 			if (click)
-				Process.Start("xdotool", "mousemove --window " + id + " " + x + " " + y + " click " + button).WaitForExit();
+				Process.Start("xdotool", "mousemove --window " + VisibleWindow(titlePattern, timeoutMs) + " " + x + " " + y + " click " + button).WaitForExit();
 		}
 
 		/// <summary>Waits for a window whose title contains title (Xvfb) and sends it a key through xdotool.</summary>
