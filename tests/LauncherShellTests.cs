@@ -87,16 +87,7 @@ namespace TALNOVIO.Tests
 
 		static bool WaitFor(Func<bool> condition, int timeoutMs = 60000)
 		{
-			var watch = Stopwatch.StartNew();
-			while (watch.ElapsedMilliseconds < timeoutMs) {
-				try {
-					if (condition())
-						return true;
-				} catch (IOException) {
-				}
-				Thread.Sleep(300);
-			}
-			return false;
+			return Programs.WaitFor(condition, timeoutMs);
 		}
 
 		static string Xdo(string arguments)

@@ -42,16 +42,21 @@ namespace TALNOVIO.Tests
 			}
 		}
 
-		/// <summary>Checks condition until it holds (true) or the time is up (false); once at least.</summary>
+		/// <summary>Checks condition until it holds (true) or the time is up (false); once at least. A file the
+		/// condition reads may not be there yet or be in the middle of a change: an IOException counts as not yet.</summary>
 		public static bool WaitFor(Func<bool> condition, int timeoutMs)
 		{
 			var watch = Stopwatch.StartNew();
-			while (!condition()) {
+			while (true) {
+				try {
+					if (condition())
+						return true;
+				} catch (IOException) {
+				}
 				if (watch.ElapsedMilliseconds >= timeoutMs)
 					return false;
 				Thread.Sleep(300);
 			}
-			return true;
 		}
 
 		/// <summary>Waits for a window that xdotool finds with these search options (Xvfb); the first one's id, or null.</summary>
