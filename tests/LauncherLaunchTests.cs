@@ -21,7 +21,7 @@ namespace TALNOVIO.Tests
 
 		string In(params string[] parts) { return Path.Combine(m_dir, Path.Combine(parts)); }
 
-		static void CompileRecorder(string exe)
+		internal static void CompileRecorder(string exe)
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(exe));
 			var result = CodeDomProvider.CreateProvider("CSharp").CompileAssemblyFromSource(new CompilerParameters { GenerateExecutable = true, OutputAssembly = exe },

@@ -143,18 +143,34 @@ namespace TALNOVIO.Tests
 		}
 
 		[Fact]
-		public void PropertiesFromTheGamesMenuSaveItsArgumentsAndLanguage()
+		public void PropertiesFromTheGamesMenuSaveItsArgumentsAndLanguageWhichTheLaunchedGameGetsAndCancelDropsAPick()
 		{
 			string games = In("Config", "Default", "Games.xml");
 			File.WriteAllText(games, File.ReadAllText(games).Replace("<Exe>SampleGame.exe</Exe>", "<Exe>SampleGame.exe</Exe><LanguageSelection>true</LanguageSelection>"));
+			LauncherLaunchTests.CompileRecorder(In("Games", "SampleGame", "SampleGame.exe"));
+			Serve("patch.example/SampleGame/Manifests/CurrentVersion.xml", "<NCPatchServerResponse><CurrentVersion CurrentVersion=\"1.0.0.0\"/></NCPatchServerResponse>");
 			Start("");
 			// Select Sample Game in the list (its panel shows), then its menu's last item, Properties.
 			Xdo("windowfocus " + Main());
 			Xdo("mousemove --window " + Main() + " 60 114 click 1");
 			Window("^Sample Game$");
+			string title = "^" + string.Format(Text("PropertiesWindowTitle"), "Sample Game") + "$", temp = In("Games", "SampleGame", "L10N", "components", "TEMPLocalizationComponents.ini");
 			Xdo("mousemove --window " + Main() + " 60 114 click 3");
 			Xdo("key Up Return");
-			string properties = Window("^" + string.Format(Text("PropertiesWindowTitle"), "Sample Game") + "$");
+			string properties = Window(title), ini = In("Games", "SampleGame", "L10N", "components", "LocalizationComponents.ini");
+			string saved = File.Exists(ini) ? File.ReadAllText(ini) : null;
+			// French picked, then Cancel: the window closes with no error and the pick is dropped.
+			Xdo("mousemove --window " + Window("^Language Options$") + " 8 8 click 1");
+			Xdo("mousemove --window " + Window("^French$") + " 5 8 click 1");
+			Assert.True(File.Exists(temp));
+			Xdo("mousemove --window " + Window("^Cancel$") + " 5 5 click 1");
+			Assert.True(WaitFor(() => Programs.VisibleWindow(title, 0) == null));
+			Assert.Null(Programs.VisibleWindow("^" + Text("GenericErrorWindowHeadline") + "$", 3000));
+			Assert.False(File.Exists(temp));
+			Assert.Equal(saved, File.Exists(ini) ? File.ReadAllText(ini) : null);
+			Xdo("mousemove --window " + Main() + " 60 114 click 3");
+			Xdo("key Up Return");
+			properties = Window(title);
 			Window("^Games/SampleGame$");
 			// The language button and German in the language form (English texts of LocalizedStrings).
 			Xdo("mousemove --window " + Window("^Language Options$") + " 8 8 click 1");
@@ -163,7 +179,11 @@ namespace TALNOVIO.Tests
 			Xdo("type -- -windowed");
 			Xdo("key Return");
 			Assert.True(WaitFor(() => File.ReadAllText(In("Config", "Default", "GamesAddendum.xml")).Contains("<UserGameArguments>-windowed</UserGameArguments>")));
-			Assert.Equal("[de_language]", File.ReadAllText(In("Games", "SampleGame", "L10N", "components", "LocalizationComponents.ini")).Trim());
+			Assert.Equal("[de_language]", File.ReadAllText(ini).Trim());
+			// PLAY, as a second start hands it over: the game starts at once, in the language picked.
+			LauncherTests.HandOver(m_dir, "/LaunchGame=SampleGame");
+			Assert.True(WaitFor(() => File.Exists(In("Games", "SampleGame", "args.txt"))));
+			Assert.Contains("-lang:deu", File.ReadAllLines(In("Games", "SampleGame", "args.txt")));
 		}
 
 		[Fact]

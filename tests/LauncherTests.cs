@@ -74,15 +74,21 @@ namespace TALNOVIO.Tests
 		}
 
 		[Fact]
-		public void StubStartsTheLauncherWithTheGamesOfGamesXmlAndFileExitClosesIt()
+		public void StubWithCopyRerunsFromItsCopyWhichStartsTheLauncherWithTheGamesOfGamesXmlAndFileExitClosesIt()
 		{
 			string dir = PrepareFolder();
-			using (Process launcher = Start(dir, "NCLauncher.exe")) {
-				// The main window is titled "Launcher"; ctrl+x is File > Exit.
-				Assert.True(SendKeysToVisibleWindow("^Launcher$", "ctrl+x", 120000));
-				Assert.True(launcher.WaitForExit(60000));
-				Assert.Equal(0, launcher.ExitCode);
+			using (Process stub = Start(dir, "NCLauncher.exe COPY")) {
+				// 255: this process only wrote NCLauncher.copy.exe beside itself and started it.
+				Assert.True(stub.WaitForExit(60000));
+				Assert.Equal(255, stub.ExitCode);
 			}
+			Assert.True(File.Exists(Path.Combine(dir, "NCLauncher.copy.exe")));
+			// The main window is titled "Launcher"; ctrl+x is File > Exit. The copy is no child of this process: its log tells its exit.
+			Assert.True(SendKeysToVisibleWindow("^Launcher$", "ctrl+x", 120000));
+			Assert.True(Programs.WaitFor(() => {
+				using (var reader = new StreamReader(new FileStream(Path.Combine(dir, "NCLauncher.copy.log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+					return reader.ReadToEnd().Contains("Exiting with code: 0");
+			}, 60000));
 			// On closing, the launcher saves one addendum entry per game in its list.
 			var addendum = new XmlDocument();
 			addendum.Load(Path.Combine(dir, "Config/Default/GamesAddendum.xml"));

@@ -38,8 +38,9 @@ namespace TALNOVIO.LauncherStub
 
 			string[] CommandLineArguments = new string[] { "/FromStub=true" };
 			// Lowercased so the ".copy.exe" suffix checks match regardless of how the path is
-			// cased.
-			string currentExeName = Assembly.GetEntryAssembly().Location.ToLowerInvariant();
+			// cased; the copy is written and started from the real path.
+			string currentExePath = Assembly.GetEntryAssembly().Location;
+			string currentExeName = currentExePath.ToLowerInvariant();
 
 			List<string> argsList = new List<string>();
 			bool doRunFromCopy = false;
@@ -64,7 +65,7 @@ namespace TALNOVIO.LauncherStub
 			// A process already running as the copy never copies again, which stops an endless
 			// relaunch chain.
 			if (doRunFromCopy && !currentExeName.EndsWith(".copy.exe")) {
-				return RunFromCopy(args, currentExeName, shadowCopy);
+				return RunFromCopy(args, currentExePath, shadowCopy);
 			} else {
 				// Only the copy kills "NCLauncher" processes, so closing them does not depend on
 				// the "COPY" switch.

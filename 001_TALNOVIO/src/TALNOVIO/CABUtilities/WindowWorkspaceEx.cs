@@ -258,7 +258,13 @@ namespace TALNOVIO.CABUtilities
             form.FormBorderStyle = info.BorderStyle;
             form.StartPosition = info.StartPosition;
             form.AcceptButton = info.AcceptButton;
+            // Setting CancelButton gives the button DialogResult.Cancel, and Mono closes a modal window
+            // as soon as a click sets it, before the button's own Click handler has run; the button
+            // keeps the DialogResult its view gave it, so the handler closes the window itself.
+            DialogResult cancelResult = info.CancelButton != null ? info.CancelButton.DialogResult : DialogResult.None;
             form.CancelButton = info.CancelButton;
+            if (info.CancelButton != null)
+                info.CancelButton.DialogResult = cancelResult;
         }
     }
 }

@@ -302,13 +302,13 @@ namespace TALNOVIO.Launcher.GameItems
 
 				
 				//copy any other versions of this over to new directory
-				string sLocalizationFilepath = sGameDir + "\\L10N\\components\\LocalizationComponents.ini";
-				if (!Directory.Exists(sGameDir + "\\L10N"))
-					Directory.CreateDirectory(sGameDir + "\\L10N");
-				if (!Directory.Exists(sGameDir + "\\L10N\\components"))
-					Directory.CreateDirectory(sGameDir + "\\L10N\\components");
+				string sLocalizationFilepath = sGameDir + "/L10N/components/LocalizationComponents.ini";
+				if (!Directory.Exists(sGameDir + "/L10N"))
+					Directory.CreateDirectory(sGameDir + "/L10N");
+				if (!Directory.Exists(sGameDir + "/L10N/components"))
+					Directory.CreateDirectory(sGameDir + "/L10N/components");
 
-				string sLocalizationIni = Application.StartupPath + "\\LocalizationComponents.ini";
+				string sLocalizationIni = Application.StartupPath + "/LocalizationComponents.ini";
                 // A language ini left next to the launcher is moved into the game folder,
                 // replacing any existing one.
                 if(File.Exists(sLocalizationIni))

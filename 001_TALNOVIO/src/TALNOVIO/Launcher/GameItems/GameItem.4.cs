@@ -265,11 +265,11 @@ namespace TALNOVIO.Launcher.GameItems
                {
                    bool tryAllAgain = false;
                    bool english = false;
-                   string localizationComponentPath = ParentGame.LastStartLocation + "\\L10N\\components\\LocalizationComponents.ini";
+                   string localizationComponentPath = ParentGame.LastStartLocation + "/L10N/components/LocalizationComponents.ini";
 
                    //create a file path if one does not exist
-                   if (!Directory.Exists(ParentGame.LastStartLocation + "\\L10N\\components"))
-                       Directory.CreateDirectory(ParentGame.LastStartLocation + "\\L10N\\components");
+                   if (!Directory.Exists(ParentGame.LastStartLocation + "/L10N/components"))
+                       Directory.CreateDirectory(ParentGame.LastStartLocation + "/L10N/components");
 
                    while (true)
                    {
@@ -287,15 +287,15 @@ namespace TALNOVIO.Launcher.GameItems
                                    pi.Arguments += " -lang:fra";
                                    if (ncUser == true && xDoc != null)
                                    {
-                                       if (!Directory.Exists(ParentGame.LastStartLocation + "\\L10N\\FRA\\data\\ui"))
-                                           Directory.CreateDirectory(ParentGame.LastStartLocation + "\\L10N\\FRA\\data\\ui");
+                                       if (!Directory.Exists(ParentGame.LastStartLocation + "/L10N/FRA/data/ui"))
+                                           Directory.CreateDirectory(ParentGame.LastStartLocation + "/L10N/FRA/data/ui");
 
                                        #region Download and parse loginnotice.xml file.
                                        try
                                        {
                                            
                                            xDoc.Load("http://launcher.publisher.example/Aion/FR/loginnotice.xml");
-                                           xDoc.Save(ParentGame.LastStartLocation + "\\L10N\\FRA\\data\\ui\\loginnotice.xml");
+                                           xDoc.Save(ParentGame.LastStartLocation + "/L10N/FRA/data/ui/loginnotice.xml");
                                        }
                                        catch { }
                                        #endregion
@@ -306,15 +306,15 @@ namespace TALNOVIO.Launcher.GameItems
                                    pi.Arguments += " -lang:deu";
                                    if (ncUser == true && xDoc != null)
                                    {
-                                       if (!Directory.Exists(ParentGame.LastStartLocation + "\\L10N\\DEU\\data\\ui"))
-                                           Directory.CreateDirectory(ParentGame.LastStartLocation + "\\L10N\\DEU\\data\\ui");
+                                       if (!Directory.Exists(ParentGame.LastStartLocation + "/L10N/DEU/data/ui"))
+                                           Directory.CreateDirectory(ParentGame.LastStartLocation + "/L10N/DEU/data/ui");
 
                                        #region Download and parse loginnotice.xml file.
                                        try
                                        {
                                            
                                            xDoc.Load("http://launcher.publisher.example/Aion/DE/loginnotice.xml");
-                                           xDoc.Save(ParentGame.LastStartLocation + "\\L10N\\DEU\\data\\ui\\loginnotice.xml");
+                                           xDoc.Save(ParentGame.LastStartLocation + "/L10N/DEU/data/ui/loginnotice.xml");
                                        }
                                        catch { }
                                        #endregion
@@ -325,8 +325,8 @@ namespace TALNOVIO.Launcher.GameItems
                                    pi.Arguments += " -lang:enu";
                                    if (ncUser == true && xDoc != null)
                                    {
-                                       if (!Directory.Exists(ParentGame.LastStartLocation + "\\L10N\\ENU\\data\\ui"))
-                                           Directory.CreateDirectory(ParentGame.LastStartLocation + "\\L10N\\ENU\\data\\ui");
+                                       if (!Directory.Exists(ParentGame.LastStartLocation + "/L10N/ENU/data/ui"))
+                                           Directory.CreateDirectory(ParentGame.LastStartLocation + "/L10N/ENU/data/ui");
 
                                        #region Download and parse loginnotice.xml file.
                                        try
@@ -339,7 +339,7 @@ namespace TALNOVIO.Launcher.GameItems
                                            {
                                                xDoc.Load("http://launcher.publisher.example/Aion/EN-EU/loginnotice.xml");
                                            }
-                                           xDoc.Save(ParentGame.LastStartLocation + "\\L10N\\ENU\\data\\ui\\loginnotice.xml");
+                                           xDoc.Save(ParentGame.LastStartLocation + "/L10N/ENU/data/ui/loginnotice.xml");
                                        }
                                        catch { }
                                        #endregion

@@ -590,32 +590,32 @@ namespace TALNOVIO.Launcher.GameItems
                                 // File.CreateText overwrites an existing file. It throws if the
                                 // L10N\components folder is missing; nothing in this block catches
                                 // that.
-                                StreamWriter sw1 = File.CreateText(m_installDirectory + "\\L10N\\components\\en_EU_lang_version.ini");
+                                StreamWriter sw1 = File.CreateText(m_installDirectory + "/L10N/components/en_EU_lang_version.ini");
                                 sw1.WriteLine("[Settings]");
                                 sw1.Write("Version=0.5.0.0");
                                 sw1.Close();
 
-                                sw1 = File.CreateText(m_installDirectory + "\\L10N\\components\\en_NA_lang_version.ini");
+                                sw1 = File.CreateText(m_installDirectory + "/L10N/components/en_NA_lang_version.ini");
                                 sw1.WriteLine("[Settings]");
                                 sw1.Write("Version=0.5.0.0");
                                 sw1.Close();
 
-                                sw1 = File.CreateText(m_installDirectory + "\\L10N\\components\\fr_EU_lang_version.ini");
+                                sw1 = File.CreateText(m_installDirectory + "/L10N/components/fr_EU_lang_version.ini");
                                 sw1.WriteLine("[Settings]");
                                 sw1.Write("Version=0.5.0.0");
                                 sw1.Close();
 
-                                sw1 = File.CreateText(m_installDirectory + "\\L10N\\components\\fr_NA_lang_version.ini");
+                                sw1 = File.CreateText(m_installDirectory + "/L10N/components/fr_NA_lang_version.ini");
                                 sw1.WriteLine("[Settings]");
                                 sw1.Write("Version=0.5.0.0");
                                 sw1.Close();
 
-                                sw1 = File.CreateText(m_installDirectory + "\\L10N\\components\\de_EU_lang_version.ini");
+                                sw1 = File.CreateText(m_installDirectory + "/L10N/components/de_EU_lang_version.ini");
                                 sw1.WriteLine("[Settings]");
                                 sw1.Write("Version=0.5.0.0");
                                 sw1.Close();
 
-                                sw1 = File.CreateText(m_installDirectory + "\\L10N\\components\\de_NA_lang_version.ini");
+                                sw1 = File.CreateText(m_installDirectory + "/L10N/components/de_NA_lang_version.ini");
                                 sw1.WriteLine("[Settings]");
                                 sw1.Write("Version=0.5.0.0");
                                 sw1.Close();
@@ -625,32 +625,32 @@ namespace TALNOVIO.Launcher.GameItems
                             }
                             else if (V2 == V1)
                             {
-                                StreamWriter sw1 = File.CreateText(m_installDirectory + "\\L10N\\components\\en_EU_lang_version.ini");
+                                StreamWriter sw1 = File.CreateText(m_installDirectory + "/L10N/components/en_EU_lang_version.ini");
                                 sw1.WriteLine("[Settings]");
                                 sw1.Write("Version=1.0.0.0");
                                 sw1.Close();
 
-                                sw1 = File.CreateText(m_installDirectory + "\\L10N\\components\\en_NA_lang_version.ini");
+                                sw1 = File.CreateText(m_installDirectory + "/L10N/components/en_NA_lang_version.ini");
                                 sw1.WriteLine("[Settings]");
                                 sw1.Write("Version=1.0.0.0");
                                 sw1.Close();
 
-                                sw1 = File.CreateText(m_installDirectory + "\\L10N\\components\\fr_EU_lang_version.ini");
+                                sw1 = File.CreateText(m_installDirectory + "/L10N/components/fr_EU_lang_version.ini");
                                 sw1.WriteLine("[Settings]");
                                 sw1.Write("Version=0.5.0.0");
                                 sw1.Close();
 
-                                sw1 = File.CreateText(m_installDirectory + "\\L10N\\components\\fr_NA_lang_version.ini");
+                                sw1 = File.CreateText(m_installDirectory + "/L10N/components/fr_NA_lang_version.ini");
                                 sw1.WriteLine("[Settings]");
                                 sw1.Write("Version=0.5.0.0");
                                 sw1.Close();
 
-                                sw1 = File.CreateText(m_installDirectory + "\\L10N\\components\\de_EU_lang_version.ini");
+                                sw1 = File.CreateText(m_installDirectory + "/L10N/components/de_EU_lang_version.ini");
                                 sw1.WriteLine("[Settings]");
                                 sw1.Write("Version=0.5.0.0");
                                 sw1.Close();
 
-                                sw1 = File.CreateText(m_installDirectory + "\\L10N\\components\\de_NA_lang_version.ini");
+                                sw1 = File.CreateText(m_installDirectory + "/L10N/components/de_NA_lang_version.ini");
                                 sw1.WriteLine("[Settings]");
                                 sw1.Write("Version=0.5.0.0");
                                 sw1.Close();
