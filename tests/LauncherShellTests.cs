@@ -5,9 +5,11 @@ using System.IO;
 using System.Net;
 using System.Resources;
 using System.Runtime.InteropServices;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using TALNOVIO.Launcher.Services;
+using TALNOVIO.Tests.Patching;
 using Xunit;
 
 namespace TALNOVIO.Tests
@@ -208,20 +210,40 @@ namespace TALNOVIO.Tests
 		}
 
 		[Fact]
-		public void ALauncherUpdateOnThePatchServerRestartsTheLauncher()
+		public void ALauncherUpdateOnThePatchServerRestartsTheLauncherWhichAppliesItOnItsStartAndRunsAtTheNewVersion()
 		{
+			// The launcher's patch 1.0.0.0 -> 1.0.0.1: a new file beside it, and its product file at the new LocalVersion.
+			byte[] file = Encoding.ASCII.GetBytes("launcher 1.0.0.1"), config = Encoding.UTF8.GetBytes(
+				File.ReadAllText(In("NCPatcherConfig", "NCLauncher.xml")).Replace("<LocalVersion>1.0.0.0<", "<LocalVersion>1.0.0.1<"));
+			string manifest = "<Patch PatchName=\"L1\" ProductName=\"NCLauncher\" SubProductName=\"Main\" TargetVersion=\"1.0.0.1\" IsRollback=\"false\" IsRepair=\"false\">"
+				+ "<PatchApplication Atomic=\"true\" GenerateRollbackPatch=\"false\"><ApplicationRequirements/><Steps>"
+				+ "<ApplyFileGroup GroupName=\"files\" TargetDirectory=\"${_LauncherGameInstallDirectory}\"/></Steps></PatchApplication><PatchFileGroup Name=\"files\">"
+				+ "<FileAdd " + PatchServer.FileAttributes("new.txt", file) + "/><FileAdd " + PatchServer.FileAttributes("NCPatcherConfig/NCLauncher.xml", config) + "/></PatchFileGroup></Patch>";
+			byte[] patch = RarWriter.Write(new Dictionary<string, byte[]> { { "L1\\PatchManifest.xml", Encoding.UTF8.GetBytes(manifest) },
+				{ "L1\\files\\new.txt", file }, { "L1\\files\\NCPatcherConfig\\NCLauncher.xml", config } });
 			Serve("launcher.example/NCLauncher/Manifests/CurrentVersion.xml", "<NCPatchServerResponse><CurrentVersion CurrentVersion=\"1.0.0.1\"/></NCPatchServerResponse>");
 			Serve("launcher.example/NCLauncher/Manifests/PatchListManifest.xml", "<NCPatchServerResponse><PatchListManifest><Patches ProductName=\"NCLauncher\" SubProductName=\"Main\">"
-				+ "<Patch PatchName=\"L1\" FromVersion=\"1.0.0.0\" TargetVersion=\"1.0.0.1\" RelativePath=\"L1.ncpatch\" Type=\"VersionTargeted\"/></Patches></PatchListManifest></NCPatchServerResponse>");
-			// A patch of the launcher's own product given to /ApplyPatch makes it check its patch server.
-			File.WriteAllBytes(In("L1.ncpatch"), LauncherUpdateTests.Update2("NCLauncher"));
-			Start("/ApplyPatch=" + In("L1.ncpatch"));
-			Xdo("key --window " + Window("^" + Text("buttonRestart.Text", "SmartParts.RestartPrompt") + "$") + " Return");
+				+ "<Patch PatchName=\"L1\" FromVersion=\"1.0.0.0\" TargetVersion=\"1.0.0.1\" RelativePath=\"L1.ncpatch\" FileHash=\"" + PatchServer.Md5(patch) + "\" FileLength=\"" + patch.Length
+				+ "\" Type=\"VersionTargeted\"/></Patches></PatchListManifest></NCPatchServerResponse>");
+			Directory.CreateDirectory(In("www", "launcher.example", "NCLauncher", "Patches"));
+			File.WriteAllBytes(In("www", "launcher.example", "NCLauncher", "Patches", "L1.ncpatch"), patch);
+			File.WriteAllBytes(In("L1.ncpatch"), patch);
+			// With /UpdateSelf- the start leaves the update alone; the patch of the launcher's own product given to
+			// /ApplyPatch makes it check its patch server, which asks for a restart.
+			Start("/UpdateSelf- /ApplyPatch=" + In("L1.ncpatch"));
+			string restart = Window("^" + Text("buttonRestart.Text", "SmartParts.RestartPrompt") + "$");
+			Assert.False(File.Exists(In("new.txt")));
+			Xdo("key --window " + restart + " Return");
 			Assert.True(m_launcher.WaitForExit(60000));
-			Assert.True(Requested("launcher.example/NCLauncher/Manifests/PatchListManifest.xml"));
-			// The launcher started again, after the first had gone.
-			Assert.True(WaitFor(() => Log().Contains("NCLauncher.exe /WaitForPreviousShutdown+") && Log().Contains("Previous Shutdown Occured")
-				&& Regex.Matches(Log(), "Handle First Instance").Count == 2));
+			// The second run, after the first had gone, applies it on its start and ends (1: restarting due to update);
+			// the third runs at the new version and finds nothing more to apply.
+			Assert.True(WaitFor(() => Log().Contains("Previous Shutdown Occured") && Log().Contains("Exiting with code: 1")
+				&& Regex.Matches(Log(), "Handle First Instance").Count == 3, 120000));
+			Assert.Equal("launcher 1.0.0.1", File.ReadAllText(In("new.txt")));
+			Assert.Contains("<LocalVersion>1.0.0.1</LocalVersion>", File.ReadAllText(In("NCPatcherConfig", "NCLauncher.xml")));
+			Window("^Launcher$");
+			Thread.Sleep(5000);
+			Assert.Equal(3, Regex.Matches(Log(), "Handle First Instance").Count);
 		}
 
 		[Fact]

@@ -8,6 +8,7 @@ using TALNOVIO.Logging;
 using TALNOVIO.Utilities;
 using TALNOVIO.Launcher.Resources;
 using TALNOVIO.Launcher.Settings;
+using TALNOVIO.PatcherHelperForms;
 
 namespace TALNOVIO.Launcher
 {
@@ -65,7 +66,9 @@ namespace TALNOVIO.Launcher
 		/// <summary>
 		/// The UI language (command line, else Launcher.config) and the configuration group
 		/// (likewise) are settled before anything reads the settings; the splash screen then runs
-		/// on its own thread until the launcher's shell is about to be shown.
+		/// on its own thread until the launcher's shell is about to be shown. Unless UpdateSelf is
+		/// off, the launcher's own updates are applied first; one applied ends this run, and the
+		/// launcher starts again once it has gone.
 		/// </summary>
 		protected override void HandleFirstInstance(CommandLine commandLine)
 		{
@@ -100,6 +103,31 @@ namespace TALNOVIO.Launcher
 			splash.EnqueueStatusText(SR.SplashScreenStarting, 10);
 			try
 			{
+				if (!commandLine.UpdateSelf)
+				{
+					splash.EnqueueStatusText(SR.SplashScreenSkippingUpdateCheck, 20);
+				}
+				else
+				{
+					splash.EnqueueStatusText(SR.SplashScreenCheckingForUpdates, 20);
+					UpdateSelfResult result = UpdateSelfResult.Error;
+					try
+					{
+						result = new SelfUpdater().UpdateSelf(PatcherHelperForms.Task.DownloadAndApplyUpdates,
+							Patcher.Patcher.CreateFromProductID(Program.LauncherProductID), splash);
+					}
+					catch (Exception e)
+					{
+						Logger.LogAndSwallowException("The launcher's update check failed.", e);
+					}
+					if (result == UpdateSelfResult.PatchAppliedRestartRequired)
+					{
+						splash.AllowToCloseAndWait(SR.SplashScreenRestarting, 100, 1000);
+						Program.RunProgramOnShutdown(Program.FullLauncherFilename, "/WaitForPreviousShutdown+");
+						Environment.ExitCode = (int)Program.ExitCode.RestartingDueToUpdate;
+						return;
+					}
+				}
 				s_launcherApplication = new LauncherApplication(commandLine, splash);
 				splash.EnqueueStatusText(SR.SplashScreenInitializing, 50);
 				s_launcherApplication.Run();

@@ -9,13 +9,18 @@ namespace TALNOVIO.PatcherHelperForms
 	/// <summary>
 	/// Updates a program through its own patcher. JustDownloadOrCheckInterrupted only fetches
 	/// what is waiting (the patches are applied on a later run, after a restart);
-	/// DownloadAndApplyUpdates applies them now. A progress form, when given, is let close at the
-	/// end.
+	/// DownloadAndApplyUpdates applies them now. A progress form, when given, cancels the update
+	/// through its CancelClicked; it stays open for its owner to close.
 	/// </summary>
 	public class SelfUpdater
 	{
 		public UpdateSelfResult UpdateSelf(Task task, TALNOVIO.Patcher.Patcher patcher, IProgressReportingForm progressForm)
 		{
+			EventHandler cancel = delegate { patcher.Cancel(); };
+			if (progressForm != null)
+			{
+				progressForm.CancelClicked += cancel;
+			}
 			try
 			{
 				CheckForPatchesResult check = patcher.CheckForPatches();
@@ -51,7 +56,7 @@ namespace TALNOVIO.PatcherHelperForms
 			{
 				if (progressForm != null)
 				{
-					progressForm.AllowToClose();
+					progressForm.CancelClicked -= cancel;
 				}
 			}
 		}
