@@ -1289,7 +1289,7 @@ namespace TALNOVIO.Launcher.GameItems
             //restart the launcher.
             private bool Restart()
             {
-                string path = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().CodeBase);
+                string path = Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetEntryAssembly().CodeBase).LocalPath);
                 string launcherExecutableFileName = Path.Combine(path, "NCLauncher.exe");
                 // The new launcher is queued to start after this one shuts down, and the flag
                 // tells it to wait until this process has exited.
