@@ -134,8 +134,7 @@ namespace TALNOVIO.Tests
 
 		string Log()
 		{
-			using (var reader = new StreamReader(new FileStream(In("NCLauncher.log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-				return reader.ReadToEnd();
+			return Programs.ReadShared(In("NCLauncher.log"));
 		}
 
 		bool Requested(string fragment)
@@ -159,7 +158,8 @@ namespace TALNOVIO.Tests
 			string title = "^" + string.Format(Text("PropertiesWindowTitle"), "Sample Game") + "$", temp = In("Games", "SampleGame", "L10N", "components", "TEMPLocalizationComponents.ini");
 			Xdo("mousemove --window " + Main() + " 60 114 click 3");
 			Xdo("key Up Return");
-			string properties = Window(title), ini = In("Games", "SampleGame", "L10N", "components", "LocalizationComponents.ini");
+			Window(title);
+			string ini = In("Games", "SampleGame", "L10N", "components", "LocalizationComponents.ini");
 			string saved = File.Exists(ini) ? File.ReadAllText(ini) : null;
 			// French picked, then Cancel: the window closes with no error and the pick is dropped.
 			Xdo("mousemove --window " + Window("^Language Options$") + " 8 8 click 1");
@@ -172,7 +172,7 @@ namespace TALNOVIO.Tests
 			Assert.Equal(saved, File.Exists(ini) ? File.ReadAllText(ini) : null);
 			Xdo("mousemove --window " + Main() + " 60 114 click 3");
 			Xdo("key Up Return");
-			properties = Window(title);
+			string properties = Window(title);
 			Window("^Games/SampleGame$");
 			// The language button and German in the language form (English texts of LocalizedStrings).
 			Xdo("mousemove --window " + Window("^Language Options$") + " 8 8 click 1");

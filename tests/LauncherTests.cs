@@ -42,9 +42,7 @@ namespace TALNOVIO.Tests
 		/// </summary>
 		internal static void HandOver(string dir, params string[] switches)
 		{
-			string log;
-			using (var reader = new StreamReader(new FileStream(Path.Combine(dir, "NCLauncher.log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-				log = reader.ReadToEnd();
+			string log = Programs.ReadShared(Path.Combine(dir, "NCLauncher.log"));
 			// The first start serves on port 6591, or one further per port another process held (logged).
 			int port = 6591 + Regex.Matches(log.Substring(0, log.IndexOf("Handle First Instance")), "IPC Exception Caught").Count;
 			var commandLine = new CommandLine();
@@ -85,10 +83,7 @@ namespace TALNOVIO.Tests
 			Assert.True(File.Exists(Path.Combine(dir, "NCLauncher.copy.exe")));
 			// The main window is titled "Launcher"; ctrl+x is File > Exit. The copy is no child of this process: its log tells its exit.
 			Assert.True(SendKeysToVisibleWindow("^Launcher$", "ctrl+x", 120000));
-			Assert.True(Programs.WaitFor(() => {
-				using (var reader = new StreamReader(new FileStream(Path.Combine(dir, "NCLauncher.copy.log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-					return reader.ReadToEnd().Contains("Exiting with code: 0");
-			}, 60000));
+			Assert.True(Programs.WaitFor(() => Programs.ReadShared(Path.Combine(dir, "NCLauncher.copy.log")).Contains("Exiting with code: 0"), 60000));
 			// On closing, the launcher saves one addendum entry per game in its list.
 			var addendum = new XmlDocument();
 			addendum.Load(Path.Combine(dir, "Config/Default/GamesAddendum.xml"));

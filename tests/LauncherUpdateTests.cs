@@ -156,8 +156,7 @@ namespace TALNOVIO.Tests
 		{
 			if (!File.Exists(Path.Combine(m_dir, "NCLauncher.log")))
 				return "";
-			using (var reader = new StreamReader(new FileStream(Path.Combine(m_dir, "NCLauncher.log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-				return reader.ReadToEnd();
+			return Programs.ReadShared(Path.Combine(m_dir, "NCLauncher.log"));
 		}
 
 		bool HasVersion(string version)

@@ -42,6 +42,13 @@ namespace TALNOVIO.Tests
 			}
 		}
 
+		/// <summary>The text of a file another process holds open for writing (a program's log).</summary>
+		public static string ReadShared(string file)
+		{
+			using (var reader = new StreamReader(new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+				return reader.ReadToEnd();
+		}
+
 		/// <summary>Checks condition until it holds (true) or the time is up (false); once at least. A file the
 		/// condition reads may not be there yet or be in the middle of a change: an IOException counts as not yet.</summary>
 		public static bool WaitFor(Func<bool> condition, int timeoutMs)
