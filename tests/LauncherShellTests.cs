@@ -209,10 +209,9 @@ namespace TALNOVIO.Tests
 			Assert.Contains("<Language UICulture=\"fr\" />", File.ReadAllText(In("Launcher.config")));
 		}
 
-		[Fact]
-		public void ALauncherUpdateOnThePatchServerRestartsTheLauncherWhichAppliesItOnItsStartAndRunsAtTheNewVersion()
+		/// <summary>The launcher's patch 1.0.0.0 -> 1.0.0.1 on its patch server: a new file beside it, and its product file at the new LocalVersion.</summary>
+		void PublishLauncherUpdate()
 		{
-			// The launcher's patch 1.0.0.0 -> 1.0.0.1: a new file beside it, and its product file at the new LocalVersion.
 			byte[] file = Encoding.ASCII.GetBytes("launcher 1.0.0.1"), config = Encoding.UTF8.GetBytes(
 				File.ReadAllText(In("NCPatcherConfig", "NCLauncher.xml")).Replace("<LocalVersion>1.0.0.0<", "<LocalVersion>1.0.0.1<"));
 			string manifest = "<Patch PatchName=\"L1\" ProductName=\"NCLauncher\" SubProductName=\"Main\" TargetVersion=\"1.0.0.1\" IsRollback=\"false\" IsRepair=\"false\">"
@@ -228,15 +227,13 @@ namespace TALNOVIO.Tests
 			Directory.CreateDirectory(In("www", "launcher.example", "NCLauncher", "Patches"));
 			File.WriteAllBytes(In("www", "launcher.example", "NCLauncher", "Patches", "L1.ncpatch"), patch);
 			File.WriteAllBytes(In("L1.ncpatch"), patch);
-			// With /UpdateSelf- the start leaves the update alone; the patch of the launcher's own product given to
-			// /ApplyPatch makes it check its patch server, which asks for a restart.
-			Start("/UpdateSelf- /ApplyPatch=" + In("L1.ncpatch"));
-			string restart = Window("^" + Text("buttonRestart.Text", "SmartParts.RestartPrompt") + "$");
-			Assert.False(File.Exists(In("new.txt")));
-			Xdo("key --window " + restart + " Return");
+		}
+
+		/// <summary>Waits for the launcher that the first run queued to apply the update on its start and end (1: restarting due
+		/// to update), and for the third to run at the new version and find nothing more to apply.</summary>
+		void AssertTheNextRunsApplyTheLauncherUpdate()
+		{
 			Assert.True(m_launcher.WaitForExit(60000));
-			// The second run, after the first had gone, applies it on its start and ends (1: restarting due to update);
-			// the third runs at the new version and finds nothing more to apply.
 			Assert.True(WaitFor(() => Log().Contains("Previous Shutdown Occured") && Log().Contains("Exiting with code: 1")
 				&& Regex.Matches(Log(), "Handle First Instance").Count == 3, 120000));
 			Assert.Equal("launcher 1.0.0.1", File.ReadAllText(In("new.txt")));
@@ -244,6 +241,37 @@ namespace TALNOVIO.Tests
 			Window("^Launcher$");
 			Thread.Sleep(5000);
 			Assert.Equal(3, Regex.Matches(Log(), "Handle First Instance").Count);
+		}
+
+		[Fact]
+		public void ALauncherUpdateOnThePatchServerRestartsTheLauncherWhichAppliesItOnItsStartAndRunsAtTheNewVersion()
+		{
+			PublishLauncherUpdate();
+			// With /UpdateSelf- the start leaves the update alone; the patch of the launcher's own product given to
+			// /ApplyPatch makes it check its patch server, which asks for a restart.
+			Start("/UpdateSelf- /ApplyPatch=" + In("L1.ncpatch"));
+			string restart = Window("^" + Text("buttonRestart.Text", "SmartParts.RestartPrompt") + "$");
+			Assert.False(File.Exists(In("new.txt")));
+			Xdo("key --window " + restart + " Return");
+			AssertTheNextRunsApplyTheLauncherUpdate();
+		}
+
+		[Fact]
+		public void PlayAsksToRestartForALauncherUpdateAndOkEndsTheLauncherWhoseSuccessorAppliesIt()
+		{
+			PublishLauncherUpdate();
+			Serve("patch.example/SampleGame/Manifests/CurrentVersion.xml", "<NCPatchServerResponse><CurrentVersion CurrentVersion=\"1.0.0.0\"/></NCPatchServerResponse>");
+			// Started before the update was published (its start left it alone): PLAY on Sample Game downloads it and asks to restart.
+			Start("/UpdateSelf-");
+			Xdo("windowfocus " + Main());
+			Xdo("mousemove --window " + Main() + " 60 114 click 1");
+			Window("^Sample Game$");
+			Xdo("mousemove --window " + Window("^" + Regex.Escape(Text("CommandLaunch").ToUpper()) + "$") + " 5 5 click 1");
+			Xdo("key --window " + Window("^" + Regex.Escape(Text("RestartReasonNeedsToUpdate")) + "$") + " Return");
+			AssertTheNextRunsApplyTheLauncherUpdate();
+			Assert.Contains("Exiting with code: 0", Log());
+			lock (m_requests)
+				Assert.Single(m_requests.FindAll(r => r.Contains("/L1.ncpatch")));
 		}
 
 		[Fact]

@@ -1274,6 +1274,7 @@ namespace TALNOVIO.Launcher.GameItems
 			            if (diaResult == DialogResult.OK)
 			            {
 			                Restart();
+			                return CommandResult.Success;
 			            }
 			        }
 			    }
