@@ -63,6 +63,16 @@ namespace TALNOVIO.Tests
 			Thread.Sleep(3000);
 		}
 
+		/// <summary>Start, with Sample Game's patch server at the game's version; then Sample Game selected in the list (its panel shows).</summary>
+		void StartWithSampleGameSelected(string arguments)
+		{
+			Serve("patch.example/SampleGame/Manifests/CurrentVersion.xml", "<NCPatchServerResponse><CurrentVersion CurrentVersion=\"1.0.0.0\"/></NCPatchServerResponse>");
+			Start(arguments);
+			Xdo("windowfocus " + Main());
+			Xdo("mousemove --window " + Main() + " 60 114 click 1");
+			Window("^Sample Game$");
+		}
+
 		static string Main()
 		{
 			return Window("^Launcher$");
@@ -149,13 +159,9 @@ namespace TALNOVIO.Tests
 			string games = In("Config", "Default", "Games.xml");
 			File.WriteAllText(games, File.ReadAllText(games).Replace("<Exe>SampleGame.exe</Exe>", "<Exe>SampleGame.exe</Exe><LanguageSelection>true</LanguageSelection>"));
 			LauncherLaunchTests.CompileRecorder(In("Games", "SampleGame", "SampleGame.exe"));
-			Serve("patch.example/SampleGame/Manifests/CurrentVersion.xml", "<NCPatchServerResponse><CurrentVersion CurrentVersion=\"1.0.0.0\"/></NCPatchServerResponse>");
-			Start("");
-			// Select Sample Game in the list (its panel shows), then its menu's last item, Properties.
-			Xdo("windowfocus " + Main());
-			Xdo("mousemove --window " + Main() + " 60 114 click 1");
-			Window("^Sample Game$");
+			StartWithSampleGameSelected("");
 			string title = "^" + string.Format(Text("PropertiesWindowTitle"), "Sample Game") + "$", temp = In("Games", "SampleGame", "L10N", "components", "TEMPLocalizationComponents.ini");
+			// Its menu's last item, Properties.
 			Xdo("mousemove --window " + Main() + " 60 114 click 3");
 			Xdo("key Up Return");
 			Window(title);
@@ -260,12 +266,8 @@ namespace TALNOVIO.Tests
 		public void PlayAsksToRestartForALauncherUpdateAndOkEndsTheLauncherWhoseSuccessorAppliesIt()
 		{
 			PublishLauncherUpdate();
-			Serve("patch.example/SampleGame/Manifests/CurrentVersion.xml", "<NCPatchServerResponse><CurrentVersion CurrentVersion=\"1.0.0.0\"/></NCPatchServerResponse>");
 			// Started before the update was published (its start left it alone): PLAY on Sample Game downloads it and asks to restart.
-			Start("/UpdateSelf-");
-			Xdo("windowfocus " + Main());
-			Xdo("mousemove --window " + Main() + " 60 114 click 1");
-			Window("^Sample Game$");
+			StartWithSampleGameSelected("/UpdateSelf-");
 			Xdo("mousemove --window " + Window("^" + Regex.Escape(Text("CommandLaunch").ToUpper()) + "$") + " 5 5 click 1");
 			Xdo("key --window " + Window("^" + Regex.Escape(Text("RestartReasonNeedsToUpdate")) + "$") + " Return");
 			AssertTheNextRunsApplyTheLauncherUpdate();
