@@ -13,7 +13,8 @@ namespace TALNOVIO.Tests
 	/// Launch, uninstall, uninstall all and the error view (issue 10): the stub starts the launcher
 	/// from a prepared folder (SampleGame installed under Games/SampleGame, patch server at 1.0.0.0 on
 	/// the WebHost stand-in, HOME and Mono's registry in the folder). The game is a tiny program that
-	/// writes its arguments, one a line, to args.txt beside itself.
+	/// writes its arguments, one a line, to args.txt beside itself (written aside and moved in, so a test
+	/// that waits for the file never reads it half-written).
 	/// </summary>
 	public class LauncherLaunchTests
 	{
@@ -25,7 +26,8 @@ namespace TALNOVIO.Tests
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(exe));
 			var result = CodeDomProvider.CreateProvider("CSharp").CompileAssemblyFromSource(new CompilerParameters { GenerateExecutable = true, OutputAssembly = exe },
-				"class Game { static void Main(string[] a) { System.IO.File.WriteAllLines(System.AppDomain.CurrentDomain.BaseDirectory + \"/args.txt\", a); } }");
+				"class Game { static void Main(string[] a) { string d = System.AppDomain.CurrentDomain.BaseDirectory;"
+				+ " System.IO.File.WriteAllLines(d + \"/args.tmp\", a); System.IO.File.Move(d + \"/args.tmp\", d + \"/args.txt\"); } }");
 			Assert.False(result.Errors.HasErrors);
 		}
 
