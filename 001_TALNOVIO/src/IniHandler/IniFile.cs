@@ -39,8 +39,8 @@ namespace IniHandler
         private List<IniKeyValues> m_KeyValuesList = new List<IniKeyValues>();
         
         /// <summary>
-        /// Each entry is split at its first '=', so "a=b=c" gives key "a" and value "b=c". Every
-        /// entry must contain '='.
+        /// Each entry is split at its first '=', so "a=b=c" gives key "a" and value "b=c". Entries
+        /// without '=' are skipped.
         /// </summary>
         public IniSection(string sName, string[] KeyValues)
         {
@@ -49,6 +49,8 @@ namespace IniHandler
             foreach(string sKeyValue in KeyValues)
             {
                 int equalsPosition = sKeyValue.IndexOf('=');
+                if (equalsPosition < 0)
+                    continue;
                 string sKey = sKeyValue.Remove(equalsPosition);
                 string sValue = sKeyValue.Remove(0, equalsPosition+1);
                 m_KeyValuesList.Add(new IniKeyValues(sKey, sValue));
@@ -269,7 +271,7 @@ namespace IniHandler
         {
             returnedStrings = null;
             // A missing file is reported as no data without calling the API.
-            if (!File.Exists(filename))
+            if (!File.Exists(z_ResolvePath(filename)))
                 return false;
 
             const int SIZE = 32767;
@@ -315,7 +317,7 @@ namespace IniHandler
         private bool GetPrivateProfileString(string section, string key, string defaultValue, out string[] returnedStrings, string filename)
         {
             returnedStrings = null;
-            if (!File.Exists(filename))
+            if (!File.Exists(z_ResolvePath(filename)))
                 return false;
 
             const int SIZE = 32767;
@@ -347,6 +349,16 @@ namespace IniHandler
 
             return true;
 
+        }
+
+        /// <summary>
+        /// A name without a full path is looked up in the Windows directory, as the API does.
+        /// </summary>
+        private static string z_ResolvePath(string filename)
+        {
+            if (filename == null || Path.IsPathRooted(filename))
+                return filename;
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Windows), filename);
         }
 
     }
