@@ -73,10 +73,10 @@ namespace LauncherServerClientMessagesLib
             temp = System.BitConverter.GetBytes(HasVivoxUsername);
             temp.CopyTo(buffer, bufferOffset);
             bufferOffset += temp.Length;
-            temp = System.BitConverter.GetBytes(Encoding.UTF8.GetByteCount(VivoxUsername));
+            temp = System.BitConverter.GetBytes(Encoding.UTF8.GetByteCount(VivoxUsername ?? string.Empty));
             temp.CopyTo(buffer, bufferOffset);
             bufferOffset += temp.Length;
-            temp = Encoding.UTF8.GetBytes(VivoxUsername);
+            temp = Encoding.UTF8.GetBytes(VivoxUsername ?? string.Empty);
             temp.CopyTo(buffer, bufferOffset);
             bufferOffset += temp.Length;
         }
