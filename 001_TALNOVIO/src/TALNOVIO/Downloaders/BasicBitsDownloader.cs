@@ -241,6 +241,7 @@ namespace TALNOVIO.Downloaders
 
             m_bEnd = false;
             m_bBytesConfigured = false;
+            m_Increment = false;
 
             string sDeadLine;
 
