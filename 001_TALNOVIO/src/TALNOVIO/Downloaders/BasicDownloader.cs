@@ -338,6 +338,7 @@ namespace TALNOVIO.Downloaders
 						// in sequence. Resetting it here keeps bytes left over from the previous
 						// file from being credited to this one.
 						m_bytesReadSinceLastUpdate = 0;
+						m_thrownException = null;
 						requestState.ResponseStream.BeginRead(
 							requestState.BufferRead,
 							0,
