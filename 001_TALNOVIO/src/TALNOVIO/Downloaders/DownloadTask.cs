@@ -542,8 +542,8 @@ namespace TALNOVIO.Downloaders
 		#region Serialization
 		/// <summary>
 		/// A deserialized task has no state chain and no controller, so CanBackgroundDownload and
-		/// CanForegroundDownload return true. Fields not read here keep their type defaults; for
-		/// example NoProgressTimeout is TimeSpan.Zero and Lifetime is the enum's zero value.
+		/// CanForegroundDownload return true. Streams written without the NoProgressTimeout entry
+		/// get the default NoProgressTimeout and UseBITS on; their Lifetime is the enum's zero value.
 		/// </summary>
 		[SecurityPermission(SecurityAction.LinkDemand)]
 		protected DownloadTask(SerializationInfo info, StreamingContext context): base(null)
@@ -557,6 +557,30 @@ namespace TALNOVIO.Downloaders
 			this.m_supportResume = (bool)info.GetValue("m_supportResume", typeof(bool));
 			this.m_credentials = (DownloadCredentials)info.GetValue("m_credentials", typeof(DownloadCredentials));
 			this.m_filesToDownload = (FileManifest[])info.GetValue("m_filesToDownload", typeof(FileManifest[]));
+			if(HasSerializedValue(info, "m_noProgressTimeout"))
+			{
+				this.m_noProgressTimeout = (TimeSpan)info.GetValue("m_noProgressTimeout", typeof(TimeSpan));
+				this.m_lifetime = (DownloadLifetime)info.GetValue("m_lifetime", typeof(DownloadLifetime));
+				this.m_tolerateTransientErrors = info.GetBoolean("m_tolerateTransientErrors");
+				this.m_useBITS = info.GetBoolean("m_useBITS");
+				this.m_DownloadProductID = info.GetString("m_DownloadProductID");
+				this.m_FromRepairer = info.GetBoolean("m_FromRepairer");
+			}
+			else
+			{
+				this.m_noProgressTimeout = this.DefaultNoProgressTimeout;
+				this.m_useBITS = true;
+			}
+		}
+
+		private static bool HasSerializedValue(SerializationInfo info, string name)
+		{
+			foreach(SerializationEntry entry in info)
+			{
+				if(entry.Name == name)
+					return true;
+			}
+			return false;
 		}
 
 		/// <summary>
@@ -580,6 +604,12 @@ namespace TALNOVIO.Downloaders
 			info.AddValue("m_supportResume", this.m_supportResume);
 			info.AddValue("m_credentials", this.m_credentials);
 			info.AddValue("m_filesToDownload", this.m_filesToDownload);
+			info.AddValue("m_noProgressTimeout", this.m_noProgressTimeout);
+			info.AddValue("m_lifetime", this.m_lifetime);
+			info.AddValue("m_tolerateTransientErrors", this.m_tolerateTransientErrors);
+			info.AddValue("m_useBITS", this.m_useBITS);
+			info.AddValue("m_DownloadProductID", this.m_DownloadProductID);
+			info.AddValue("m_FromRepairer", this.m_FromRepairer);
 		}
 		#endregion
 
