@@ -296,7 +296,7 @@ namespace TALNOVIO.Launcher
 
     [ FlagUsage( "Pass in to switch Launcher metrics on and off",
       Name = "AllowMetrics",
-      AlternateName1 = "am",
+      AlternateName1 = "metrics",
       Optional = true,
       AllowOnOff = true,
       MatchPosition = false )
