@@ -248,14 +248,17 @@ namespace TALNOVIO.Launcher
 					}
 
 					// server url
-                    string serversUrl = "";
+                    string serversUrl = m_info.PatchData.InlinePatchData.ServersAsInterface.ServerRoot.DefaultValue;
                     // Each Regions value must equal Region.ToString() exactly, and the last match
-                    // wins. With no match the URL stays an empty string.
-                    foreach (Data.RegionBasedValueValue version in m_info.PatchData.InlinePatchData.ServersAsInterface.ServerRoot.Value)
+                    // wins. With no match the URL stays the default value.
+                    if (m_info.PatchData.InlinePatchData.ServersAsInterface.ServerRoot.Value != null)
                     {
-                        if (TALNOVIO.Launcher.Settings.LauncherConfigurationManager.LauncherSettings.Region.ToString() == version.Regions)
+                        foreach (Data.RegionBasedValueValue version in m_info.PatchData.InlinePatchData.ServersAsInterface.ServerRoot.Value)
                         {
-                            serversUrl = version.DefaultValue;
+                            if (TALNOVIO.Launcher.Settings.LauncherConfigurationManager.LauncherSettings.Region.ToString() == version.Regions)
+                            {
+                                serversUrl = version.DefaultValue;
+                            }
                         }
                     }
                     ProductServerSettings productServerSettings = new ProductServerSettings(serversUrl, m_info.PatchData.InlinePatchData.SupportsRepair);
