@@ -13,6 +13,7 @@ using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Reflection;
+using System.Runtime.Remoting.Messaging;
 using System.Text;
 using System.Threading;
 using System.Timers;
@@ -260,11 +261,16 @@ namespace TALNOVIO.Launcher.GameItems
 
             void Patcher_Completed(object sender, AsyncOperationCompletedEventArgs args)
             {
+                if (InvokeRequired)
+                {
+                    Invoke(new Patcher_CompletedDelegate(Patcher_Completed), new object[] { sender, args });
+                    return;
+                }
                 try
                 {
                     // This handler unsubscribes itself first, so each completion is handled once.
-                    // When it re-enters through Invoke below, the removal and decrement happen a
-                    // second time.
+                    // It has already moved to the UI thread, so the removal and decrement happen
+                    // only once.
                     m_patcher.Completed -= new AsyncOperationCompletedEventHandler(Patcher_Completed);
                     iPatchCompleteInstances--;
                 }
@@ -868,9 +874,9 @@ namespace TALNOVIO.Launcher.GameItems
 				var serviceId = ParentGame.AuthData.ServiceId;
 				
 				MethodInvoker mis = new MethodInvoker(PerformLogin);
-				// The login runs on a thread-pool thread, and LoginComplete runs on that thread as
-				// well rather than on the UI thread.
-				mis.BeginInvoke(LoginComplete, null);
+				// The login runs on a thread-pool thread; LoginComplete posts its work back to the
+				// context captured here.
+				mis.BeginInvoke(LoginComplete, SynchronizationContext.Current);
 			}
 
 			private void PerformLogin()
@@ -887,8 +893,36 @@ namespace TALNOVIO.Launcher.GameItems
 
 			protected void LoginComplete(IAsyncResult state)
             {
-				ShowEulaAndStartProcess(m_authData);
-				RevertState();
+				SynchronizationContext context = state.AsyncState as SynchronizationContext;
+				if (context != null)
+				{
+					context.Post(delegate { FinishLogin(state); }, null);
+				}
+				else
+				{
+					FinishLogin(state);
+				}
+			}
+
+			private void FinishLogin(IAsyncResult state)
+			{
+				try
+				{
+					((MethodInvoker)((AsyncResult)state).AsyncDelegate).EndInvoke(state);
+					ShowEulaAndStartProcess(m_authData);
+					RevertState();
+				}
+				catch (Exception ex)
+				{
+					if (ParentGame.IsPatchable)
+					{
+						ParentGame.SetCurrentState(this, new ErrorStatePatchable(ParentGame, ex, true));
+					}
+					else
+					{
+						ParentGame.SetCurrentState(this, new ErrorState(ParentGame, ex, true));
+					}
+				}
 			}
 
 			private void ShowEulaAndStartProcess()
