@@ -893,7 +893,8 @@ namespace TALNOVIO.Launcher.GameItems
            {
                try
                {
-                   if (Directory.Exists(ParentGame.CurrentInstallDirectory))
+                   if (m_deleteFolderContents && Directory.Exists(ParentGame.CurrentInstallDirectory)
+                       && !DirectoryUtilities.IsSpecialDirectory(ParentGame.CurrentInstallDirectory))
                    {
                        Directory.Delete(ParentGame.CurrentInstallDirectory, true);
                    }
