@@ -1134,17 +1134,26 @@ namespace TALNOVIO.Launcher.GameItems
 			/// <returns></returns>
 			public CommandResult ForceCancel()
 			{
-                // Cancel is only requested when allowed, yet the state changes regardless. A
-                // repair that cannot be cancelled yet keeps running in the background after this
-                // state is left.
+                // Cancel is only requested when allowed. A repair that cannot be cancelled yet
+                // reports failure and this state is kept while the repair runs.
                 if (m_patcher.IsCancelAllowed)
                 {
                     m_patcher.Cancel();
                 }
-
-                if (Directory.Exists(ParentGame.LastStartLocation + @"\~PS"))
+                else
                 {
-                    Directory.Delete(ParentGame.LastStartLocation + @"\~PS", true);
+                    return CommandResult.Failure;
+                }
+
+                try
+                {
+                    if (Directory.Exists(ParentGame.LastStartLocation + @"\~PS"))
+                    {
+                        Directory.Delete(ParentGame.LastStartLocation + @"\~PS", true);
+                    }
+                }
+                catch (IOException)
+                {
                 }
 
                 // The obsolete check comes after the cancel and folder delete, so those side
