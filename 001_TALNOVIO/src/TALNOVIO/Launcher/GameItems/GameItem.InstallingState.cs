@@ -309,13 +309,17 @@ namespace TALNOVIO.Launcher.GameItems
                         try
                         {
                             string result = Registry.GetValue(keyname, entry.ValueName, null) as string;
-                            // If the value already exists under HKEY_LOCAL_MACHINE, the key is
+                            // If the value already exists under HKEY_LOCAL_MACHINE, the value is
                             // deleted. Everything before the first backslash, the hive name, is
                             // cut off to give a subkey path. Any error here is ignored.
                             if ((result != null) && (keyname.Contains("HKEY_LOCAL_MACHINE")))
                             {
                                 string temp = keyname.Remove(0, keyname.IndexOf('\\') + 1);
-                                Registry.LocalMachine.DeleteSubKeyTree(temp);
+                                using (RegistryKey key = Registry.LocalMachine.OpenSubKey(temp, true))
+                                {
+                                    if (key != null)
+                                        key.DeleteValue(entry.ValueName, false);
+                                }
                             }
                         }
                         catch
