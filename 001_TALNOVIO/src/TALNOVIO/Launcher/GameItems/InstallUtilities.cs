@@ -43,7 +43,7 @@ namespace TALNOVIO.Launcher.GameItems
 
             // A null installDirectory removes the token instead of replacing it, because
             // StringBuilder.Replace treats a null new value as empty.
-            sb.Replace("%InstallDirectory%", installDirectory);
+            sb.Replace("%InstallDirectory%", System.Security.SecurityElement.Escape(installDirectory));
 
             using (StringReader sr = new StringReader(sb.ToString()))
             {
