@@ -119,6 +119,7 @@ namespace TALNOVIO.Launcher
 				throw new System.IO.FileNotFoundException(SR.ExceptionFileNotFound(gamesFile), gamesFile);
 			}
 
+			m_allItems = new List<LauncherItemBase>();
 			m_gameItems = new List<GameItem>();
 			m_launcherItems = new List<LauncherItem>();
 
@@ -322,8 +323,6 @@ namespace TALNOVIO.Launcher
 			{
 				Logger.LogAndSwallowException(ex);
 			}
-
-			m_allItems = new List<LauncherItemBase>(gameListings.Items.Length);
 
 			foreach (LauncherEntryBaseType entryBase in gameListings.Items)
 			{
