@@ -249,7 +249,7 @@ namespace TALNOVIO.Launcher
 			else
 			{
 				//Is exiting
-				m_bClosing = false;
+				m_bClosing = true;
 			}
 
 			base.OnClosing(e);
