@@ -23,7 +23,7 @@ namespace TALNOVIO.Launcher
 		//double buffer
 		private Bitmap m_backBuffer;
 		/// <summary>
-		/// Back buffer sized once in InitLayout; a later resize does not reallocate it.
+		/// Back buffer sized in InitLayout and reallocated when the control is resized.
 		/// </summary>
 		private Graphics m_backBufferDC;
 
@@ -133,12 +133,25 @@ namespace TALNOVIO.Launcher
 
 		~LauncherTreeView()
 		{
-			m_backBuffer.Dispose();
-			m_backBufferDC.Dispose();
+			if (m_backBuffer != null) m_backBuffer.Dispose();
+			if (m_backBufferDC != null) m_backBufferDC.Dispose();
 
-			m_hightlightBrush.Dispose();
-			m_hotTrackBrush.Dispose();
-			m_dimBrush.Dispose();
+			if (m_hightlightBrush != null) m_hightlightBrush.Dispose();
+			if (m_hotTrackBrush != null) m_hotTrackBrush.Dispose();
+			if (m_dimBrush != null) m_dimBrush.Dispose();
+		}
+
+		protected override void OnResize(EventArgs e)
+		{
+			base.OnResize(e);
+			if (m_backBuffer != null && Width > 0 && Height > 0 && (Width != m_backBuffer.Width || Height != m_backBuffer.Height))
+			{
+				m_backBufferDC.Dispose();
+				m_backBuffer.Dispose();
+				m_backBuffer = new Bitmap(Width, Height);
+				m_backBufferDC = Graphics.FromImage(m_backBuffer);
+				Invalidate();
+			}
 		}
 
 		protected override void InitLayout()
