@@ -44,14 +44,22 @@ namespace TALNOVIO.Launcher.Services
                 // external entities.
                 readerSettings.DtdProcessing = DtdProcessing.Prohibit;
                 readerSettings.XmlResolver = null;
-                XmlReader reader = XmlReader.Create(stream, readerSettings);
-
-                XmlSerializer ser = new XmlSerializer(typeof(DataByIpType));
-                result = (DataByIpType)ser.Deserialize(reader);
+                using (XmlReader reader = XmlReader.Create(stream, readerSettings))
+                {
+                    XmlSerializer ser = new XmlSerializer(typeof(DataByIpType));
+                    result = (DataByIpType)ser.Deserialize(reader);
+                }
             }
             catch 
             {
                 result = null;     
+            }
+            finally
+            {
+                if (null != webResponse)
+                {
+                    webResponse.Close();
+                }
             }
             
             return result;
