@@ -672,6 +672,13 @@ namespace TALNOVIO.Launcher.Services
                         }
                     }
                 }
+                catch (WebException webException)
+                {
+                    if (webException.Response != null)
+                    {
+                        webException.Response.Close();
+                    }
+                }
                 catch (Exception)
                 {
                     // do nothing
