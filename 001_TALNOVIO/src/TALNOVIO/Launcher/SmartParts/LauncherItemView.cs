@@ -520,7 +520,7 @@ namespace TALNOVIO.Launcher.SmartParts
                 // synchronously here.
                 bool selectNode = selectedNode.IsSelected;
                 LoadItems();
-                if ( selectNode )
+                if ( selectNode && m_itemIDToTreeNodeMap.TryGetValue( gameItem.ID, out selectedNode ) )
                 {
                     m_treeView.SelectedNode = selectedNode;
                 }
