@@ -225,7 +225,7 @@ namespace TALNOVIO.Launcher.SmartParts
 			{
 				m_regionComboBox.SelectedItem = m_regionComboBox.Items[0];
 			}
-			else if( m_launcherSettings.Region == LauncherRegion.JA )
+			else if( m_launcherSettings.Region == LauncherRegion.JA && m_regionComboBox.Items.Count > 2 )
 			{
 				m_regionComboBox.SelectedItem = m_regionComboBox.Items[2];
 			}
@@ -338,7 +338,7 @@ namespace TALNOVIO.Launcher.SmartParts
 					m_restartRecommended = true;
 				}
 			}
-			else if( m_regionComboBox.SelectedItem == m_regionComboBox.Items[2] )
+			else if( m_regionComboBox.Items.Count > 2 && m_regionComboBox.SelectedItem == m_regionComboBox.Items[2] )
 			{
 				if( m_launcherSettings.Region != LauncherRegion.JA )
 				{
