@@ -165,6 +165,11 @@ namespace TALNOVIO.Launcher.SmartParts
 				{
 					components.Dispose();
 				}
+				if (m_timer != null)
+				{
+					m_timer.Stop();
+					m_timer.Dispose();
+				}
 			}
 			base.Dispose( disposing );
 		}
