@@ -125,6 +125,10 @@ namespace TALNOVIO.Launcher.WorkItems.ErrorInfo
 
         private void View_Disposed(object sender, EventArgs e)
         {
+            if (m_errorGame != null)
+            {
+                m_errorGame.StateMachineStateChanged -= new StateMachineStateChangedEventHandler(m_errorGame_StateMachineStateChanged);
+            }
             // Guards against terminating twice when Close already terminated the work item and
             // that disposed the view.
             if (WorkItem.Status != WorkItemStatus.Terminated)
