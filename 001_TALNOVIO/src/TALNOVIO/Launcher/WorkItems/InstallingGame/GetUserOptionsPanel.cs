@@ -44,7 +44,7 @@ namespace TALNOVIO.Launcher.WorkItems.InstallingGame
                 return m_LanguageINIDoc;
             }
             set {
-                if (value == null)
+                if (value != null)
                     m_LanguageINIDoc = value;
             }
         }
