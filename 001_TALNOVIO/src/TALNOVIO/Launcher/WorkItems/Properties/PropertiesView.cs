@@ -417,7 +417,7 @@ namespace TALNOVIO.Launcher.WorkItems.Properties
                             for (int i = 0; i < numDirs; i++)
                             {
                                 newDir = Path.GetDirectoryName(newDir);
-                                if (newDir.Length == 0)
+                                if (string.IsNullOrEmpty(newDir))
                                 {
                                     badPath = true;
                                 }
@@ -431,7 +431,7 @@ namespace TALNOVIO.Launcher.WorkItems.Properties
                                 LauncherMessageBox.Show(this.ParentForm, SR.ErrorSelectedExeMustBeInFolder(filename, Path.GetDirectoryName(PropertiesGame.ExecutableFilename)),
                                                         SR.GenericWindowCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             }
-                            else if (Path.GetDirectoryName(newDir) == "")
+                            else if (string.IsNullOrEmpty(Path.GetDirectoryName(newDir)))
                             {
                                 // error
                                 LauncherMessageBox.Show(this.ParentForm, SR.ErrorSelectedExeMustNotBeInRoot(filename),
