@@ -20,16 +20,16 @@ namespace TALNOVIO.Launcher.WorkItems.Properties
             _propertiesView.PropertiesGame = gameItem;
 
             // The workspace raises this for every smart part it closes, so the handler filters for
-            // the active one.
+            // this work item's own view.
             m_parentWorkspace.SmartPartClosing += new EventHandler<WorkspaceCancelEventArgs>(m_parentWorkspace_SmartPartClosing);
             this.m_parentWorkspace.Show(_propertiesView);
         }
 
         void m_parentWorkspace_SmartPartClosing(object sender, WorkspaceCancelEventArgs e)
         {
-            // Only the active smart part's closing ends this work item, and the handler detaches
+            // Only the closing of this work item's own view ends it, and the handler detaches
             // first so a later close cannot reach a terminated work item.
-            if (e.SmartPart == m_parentWorkspace.ActiveSmartPart)
+            if (e.SmartPart == this.SmartParts.Get<PropertiesView>("PropertiesView"))
             {
                 m_parentWorkspace.SmartPartClosing -= new EventHandler<WorkspaceCancelEventArgs>(m_parentWorkspace_SmartPartClosing);
                 Terminate();
