@@ -27,7 +27,7 @@ namespace TALNOVIO.Launcher.WorkItems {
 
             List<GameItem> gameItemsThatCanBeUninstalled = new List<GameItem>();
             foreach (GameItem gi in this.m_gameItemList) {
-                if (gi.CanBeUninstalledThroughLauncher) {
+                if (gi.CanBeUninstalledThroughLauncher && gi.CurrentGameState is GameItem.ICanUninstallState) {
                     gameItemsThatCanBeUninstalled.Add(gi);
                     // The counter is the number of games still expected to finish uninstalling;
                     // each one that leaves the uninstalling state takes one off it.
