@@ -217,7 +217,8 @@ namespace TALNOVIO.NotificationBoxLib
 			// the fade-in.
 			if (IsCursorInForm() && HasCursorMovedWithinTimeout(TimeSpan.FromSeconds(10), currentTime) &&
 			    CurrentState != NotificationBoxState.NotShown &&
-			    CurrentState != NotificationBoxState.Appearing)
+			    CurrentState != NotificationBoxState.Appearing &&
+			    CurrentState != NotificationBoxState.Disappeared)
 			{
 				// Hover shows the form fully opaque. The Appeared branch lowers it back to the cap
 				// once the hover ends.
