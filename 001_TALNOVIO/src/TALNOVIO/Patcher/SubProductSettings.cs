@@ -135,7 +135,7 @@ namespace TALNOVIO.Patcher
 
 		/// <summary>
 		/// With an accessor, asks it for the version again by calling GetVersion(false); without
-		/// one, rereads the whole config file.
+		/// one, rereads the whole config file if there is one.
 		/// </summary>
 		public void ReloadLocalVersion()
 		{
@@ -143,7 +143,7 @@ namespace TALNOVIO.Patcher
 			{
 				m_localVersionAccessor.GetVersion(false);
 			}
-			else
+			else if (this.m_configFilename != null)
 			{
 				this.Load();
 			}
