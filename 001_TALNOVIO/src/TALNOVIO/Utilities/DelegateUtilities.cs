@@ -67,6 +67,7 @@ namespace TALNOVIO.Utilities
                         }
                         catch
                         {
+                            throw;
                         }
                     }
                     else
