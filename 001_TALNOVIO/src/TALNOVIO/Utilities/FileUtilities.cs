@@ -82,9 +82,9 @@ namespace TALNOVIO.Utilities
 
 		public static void WriteTextFile(string path, string contents)
 		{
-			// OpenWrite does not truncate. Writing shorter text over a longer file leaves the old
-			// tail bytes after the new content.
-			using (StreamWriter writer = new StreamWriter(File.OpenWrite(path)))
+			// File.Create truncates an existing file, so no old bytes remain after the new
+			// content.
+			using (StreamWriter writer = new StreamWriter(File.Create(path)))
 			{
 				writer.Write(contents);
 			}
@@ -630,7 +630,7 @@ namespace TALNOVIO.Utilities
 		/// <summary>Copy files from one directory (one-level or recursively for all sub-directories) to another</summary>
 		/// <param name="sourceDirectory">The directory within which to obtain files from</param>
 		/// <param name="targetDirectory">The directory to place files into</param>
-		/// <param name="searchPattern">A search pattern; every file is copied regardless of it</param>
+		/// <param name="searchPattern">A search pattern used to select the files to copy</param>
 		/// <param name="overwrite">Flag indicating whether or not to overwrite any existing files in place (True means replace if exist, false means failure)</param>
 		/// <param name="recursive">Flag indicating whether or not to obtain source files recursively from sub-directories</param>
 		public static void CopyFiles(string sourceDirectory, string targetDirectory, string searchPattern, bool overwrite, bool recursive)
@@ -641,16 +641,17 @@ namespace TALNOVIO.Utilities
 		/// <summary>Copy files from one directory (one-level or recursively for all sub-directories) to another</summary>
 		/// <param name="directory">The directory within which to obtain files from</param>
 		/// <param name="targetDirectory">The directory to place found files into</param>
-		/// <param name="searchPattern">A search pattern; every file is copied regardless of it</param>
+		/// <param name="searchPattern">A search pattern used to select the files to copy</param>
 		/// <param name="overwrite">Flag indicating whether or not to overwrite any existing files in place (True means replace if exist, false means failure)</param>
 		/// <param name="recursive">Flag indicating whether or not to obtain source files recursively from sub-directories</param>
 		public static void CopyFiles(DirectoryInfo directory, string targetDirectory, string searchPattern, bool overwrite, bool recursive)
 		{
 			DirectoryUtilities.GuaranteeDirectoryExists(targetDirectory);
 			
-			// Every file is copied whatever searchPattern holds; the pattern is only passed down
-			// to the recursive calls.
-			FileSystemInfo[] foundItems = directory.GetFileSystemInfos();
+			// Only files matching searchPattern are copied; every sub-directory is still visited.
+			ArrayList foundList = new ArrayList(directory.GetFiles(searchPattern));
+			foundList.AddRange(directory.GetDirectories());
+			FileSystemInfo[] foundItems = (FileSystemInfo[])foundList.ToArray(typeof(FileSystemInfo));
 
 			// Iterate over the items found within this directory, copying target files, and recursing through sub directories
 			foreach (FileSystemInfo item in foundItems)
@@ -696,7 +697,7 @@ namespace TALNOVIO.Utilities
 					// the file missing, or see the ".TempMoved" name.
 					string tempName = file.FullName + ".TempMoved";
 					string originalName = file.FullName;
-					file.MoveTo(tempName);
+					File.Move(originalName, tempName);
 					try
 					{
 						File.Move(tempName, originalName);
@@ -887,7 +888,7 @@ namespace TALNOVIO.Utilities
 
 				IniHandler.IniHandler handler = new IniHandler.IniHandler(winInitFullname);
 
-				handler.WriteValue("rename", sourceFile, destFile);
+				handler.WriteValue("rename", destFile != null ? destFile : "NUL", sourceFile);
 			}
 		}
 		static string GetWinInitFullname()
