@@ -190,6 +190,7 @@ namespace TALNOVIO.Utilities
 		{
 			ThroughputOperationState md5_operation = (ThroughputOperationState)BeginOperation(
 				new ThroughputOperationState(null, this, this.TailOperationProgress, null));
+			FileStream file_stream = null;
 			
 			try 
 			{
@@ -226,6 +227,7 @@ namespace TALNOVIO.Utilities
 						{
 							// The cache entry was out of date, so we'll update the entry
 							// with the current time stamp and length
+							cache_entry.Hash = null;
 						}
 					} 
 					else 
@@ -241,7 +243,6 @@ namespace TALNOVIO.Utilities
 
 				string hash_string = "";
 				string temp_string = "";
-				FileStream file_stream = null;
 				
 				DateTime open_start_time = DateTime.Now;
 				file_stream = GetFileStream(file_info.FullName);
@@ -288,7 +289,7 @@ namespace TALNOVIO.Utilities
 
 				UpdateBytesPerSecond(bytes_total, md5_operation.ElapsedTime);
 
-				// The stream is not closed if hashing or cancel throws before this line.
+				// If hashing or cancel throws before this line, the finally block closes the stream.
 				file_stream.Close();
 
 				temp_string = BitConverter.ToString(hash);
@@ -311,6 +312,10 @@ namespace TALNOVIO.Utilities
 			} 
 			finally 
 			{
+				if (file_stream != null) 
+				{
+					file_stream.Close();
+				}
 				EndOperation();
 			}
 		}
