@@ -445,6 +445,10 @@ namespace TALNOVIO.Utilities
 			{
 				m_watchedAsyncOperation.OperationBegin += new ProgressEventHandler(this.m_watchedAsyncOperation_OperationBegin);
 			}
+			else
+			{
+				StartMappingProgress(m_watchedAsyncOperation.TopOperationProgress, beginPercentage, endPercentage);
+			}
 		}
 
 		public virtual void StartMappingProgress(OperationState progressInfo, int beginPercentage, int endPercentage) 
