@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace TALNOVIO.Utilities
 {
@@ -40,9 +41,9 @@ namespace TALNOVIO.Utilities
 				isoEncodedDateTime = isoEncodedDateTime.Remove(isoEncodedDateTime.Length-1,1) + "+00:00";
 			}
 
-			// Single-letter specifiers also accept unpadded fields, and f reads a single
-			// fractional digit.
-			return DateTime.ParseExact(isoEncodedDateTime, "yyyy-M-d'T'H:m:s.fzzz", null);
+			// Single-letter specifiers also accept unpadded fields, and one to three
+			// fractional digits are accepted.
+			return DateTime.ParseExact(isoEncodedDateTime, new string[] { "yyyy-M-d'T'H:m:s.fzzz", "yyyy-M-d'T'H:m:s.ffzzz", "yyyy-M-d'T'H:m:s.fffzzz" }, null, DateTimeStyles.None);
 		}
 
 	}
