@@ -39,15 +39,16 @@ namespace TALNOVIO.Tests
 			File.WriteAllText(Path.Combine(dir, "values.xml"), "<values>" + values + "</values>");
 		}
 
-		/// <summary>The game as the launcher's install leaves it: its uninstall key naming one more key it wrote.</summary>
-		string InstalledThroughLauncher(string id)
+		/// <summary>The game as the launcher's install leaves it (in Games/id unless a folder is given): its uninstall key naming one more key it wrote.</summary>
+		string InstalledThroughLauncher(string id, string folder = null)
 		{
-			Directory.CreateDirectory(In("Games", id));
-			File.WriteAllText(In("Games", id, "LauncherID.ini"), "[Settings]\nLauncherID=" + id + "\n");
-			CompileRecorder(In("Games", id, id + ".exe"));
-			WriteKey("software/priravio/" + id, "<value name=\"InstallPath\" type=\"string\">" + In("Games", id) + "</value>");
+			folder = folder ?? In("Games", id);
+			Directory.CreateDirectory(folder);
+			File.WriteAllText(Path.Combine(folder, "LauncherID.ini"), "[Settings]\nLauncherID=" + id + "\n");
+			CompileRecorder(Path.Combine(folder, id + ".exe"));
+			WriteKey("software/priravio/" + id, "<value name=\"InstallPath\" type=\"string\">" + folder + "</value>");
 			string uninstall = "software/microsoft/windows/currentversion/uninstall/priravio-" + id;
-			WriteKey(uninstall, "<value name=\"InstallLocation\" type=\"string\">" + In("Games", id) + "</value>"
+			WriteKey(uninstall, "<value name=\"InstallLocation\" type=\"string\">" + folder + "</value>"
 				+ "<value name=\"TALNOVIO-RegistryKey0\" type=\"string\">HKEY_CURRENT_USER\\Software\\PriraVio\\" + id + "</value>");
 			return uninstall;
 		}
@@ -122,6 +123,25 @@ namespace TALNOVIO.Tests
 				Assert.True(WaitFor(() => !Directory.Exists(In("Games", "SampleGame")) && !KeyExists(uninstallKey) && !KeyExists("software/priravio/SampleGame")));
 				Window(Text("NotInstalledStateText"));
 			});
+		}
+
+		[Fact]
+		public void UninstallOfAGameInASpecialFolderSaysSoAndKeepsTheFolder()
+		{
+			// HOME's Desktop, Mono's Desktop special folder, holds the game and a file of the user's.
+			string games = In("Config", "Default", "Games.xml"), desktop = In("home", "Desktop");
+			File.WriteAllText(games, File.ReadAllText(games).Replace("<Directory>Games/SampleGame</Directory>", "<Directory>home/Desktop</Directory>"));
+			string uninstallKey = InstalledThroughLauncher("SampleGame", desktop);
+			File.WriteAllText(Path.Combine(desktop, "notes.txt"), "mine");
+			Run("/Uninstall=SampleGame", launcher => {
+				Window(Text("buttonNext.Text", "WorkItems.UninstallingGame.UninstallingGameView"), true);
+				// The message names the folder and that it stays; OK goes on.
+				Window(string.Format(Text("ErrorCantDeleteSpecialDirectory"), "home/Desktop"));
+				Window("OK", true);
+				Assert.True(WaitFor(() => !KeyExists(uninstallKey)));
+				Window(Text("NotInstalledStateText"));
+			});
+			Assert.Equal("mine", File.ReadAllText(Path.Combine(desktop, "notes.txt")));
 		}
 
 		[Fact]
