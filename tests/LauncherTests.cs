@@ -111,6 +111,35 @@ namespace TALNOVIO.Tests
 		}
 
 		[Fact]
+		public void AnExtensionWhosePatchDataGivesOnlyADefaultServerLoadsAndASecondStartLaunchesItsGame()
+		{
+			// An extension whose inline patch data gives only a default server, with one game of its own.
+			string dir = PrepareFolder(), extension = Path.Combine(dir, "Config", "Default", "Extensions", "More");
+			Directory.CreateDirectory(Path.Combine(extension, "Games"));
+			File.WriteAllText(Path.Combine(extension, "ExtensionInfo.xml"), "<ExtensionInfo><DisplayName>More</DisplayName><PatchData><ProductName>More</ProductName>"
+				+ "<SubProductName DefaultValue=\"Main\" /><Inline SupportsRepair=\"false\" SupportsInstall=\"false\" SupportsPatch=\"true\"><LocalVersion>"
+				+ "<Ini Filename=\"version.ini\" Section=\"Version\" Key=\"Version\" DefaultValue=\"1.0.0.0\" /></LocalVersion>"
+				+ "<Servers><ServerRoot DefaultValue=\"http://patch.example/More/\" /></Servers></Inline></PatchData></ExtensionInfo>");
+			File.WriteAllText(Path.Combine(extension, "Games", "More.xml"), "<LauncherGameListings Version=\"1\"><GameEntry ID=\"ExtraGame\">"
+				+ "<DisplayName DefaultValue=\"Extra Game\" /><Skin>NCgeneric_002.uis</Skin><Exe>ExtraGame.exe</Exe>"
+				+ "<InstallSearchPaths><Directory>Games/ExtraGame</Directory></InstallSearchPaths></GameEntry></LauncherGameListings>");
+			// The extension's game is installed; it writes its arguments to args.txt when it runs.
+			LauncherLaunchTests.CompileRecorder(Path.Combine(dir, "Games", "ExtraGame", "ExtraGame.exe"));
+			File.WriteAllText(Path.Combine(dir, "Games", "ExtraGame", "LauncherID.ini"), "[Settings]\nLauncherID=ExtraGame\n");
+			using (Process launcher = Start(dir, "NCLauncher.exe")) {
+				try {
+					Assert.NotNull(Programs.VisibleWindow("^Launcher$", 120000));
+					HandOver(dir, "/LaunchGame=ExtraGame");
+					Assert.True(Programs.WaitFor(() => File.Exists(Path.Combine(dir, "Games", "ExtraGame", "args.txt")), 30000));
+				} finally {
+					if (!launcher.HasExited)
+						launcher.Kill();
+					launcher.WaitForExit();
+				}
+			}
+		}
+
+		[Fact]
 		public void WithoutTheStubTheLauncherShowsItsErrorAndExits3()
 		{
 			using (Process launcher = Start(PrepareFolder(), "_Launcher.exe")) {
