@@ -215,6 +215,19 @@ namespace TALNOVIO.Tests
 			Assert.Contains("<Language UICulture=\"fr\" />", File.ReadAllText(In("Launcher.config")));
 		}
 
+		[Fact]
+		public void SettingsOpenAndSaveWithAStoredRegionThatTheRegionListLacks()
+		{
+			string config = In("Config", "Default", "NCLauncher.config");
+			File.WriteAllText(config, File.ReadAllText(config).Replace("<LauncherSettings />", "<LauncherSettings Region=\"JA\" AppEverStarted=\"True\" />"));
+			Start("");
+			Xdo("key --window " + Main() + " ctrl+s");
+			Xdo("key --window " + Window("^" + Text("LauncherSettingsViewTitle") + "$") + " Return");
+			Assert.True(WaitFor(() => Programs.VisibleWindow("^" + Text("LauncherSettingsViewTitle") + "$", 0) == null));
+			Assert.Null(Programs.VisibleWindow("^" + Text("GenericErrorWindowHeadline") + "$", 3000));
+			Assert.Contains("Region=\"JA\"", File.ReadAllText(config));
+		}
+
 		/// <summary>The launcher's patch 1.0.0.0 -> 1.0.0.1 on its patch server: a new file beside it, and its product file at the new LocalVersion.</summary>
 		void PublishLauncherUpdate()
 		{
