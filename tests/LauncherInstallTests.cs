@@ -11,7 +11,7 @@ using Xunit;
 namespace TALNOVIO.Tests
 {
 	/// <summary>
-	/// Install (issue 9): the stub starts the launcher from a prepared folder with /Install=OtherGame
+	/// Install: the stub starts the launcher from a prepared folder with /Install=OtherGame
 	/// (Games.xml: not installed, install manifest and patch server on http://patch.example/OtherGame/),
 	/// the WebHost stand-in serving the sample data, HOME (Mono's registry, shortcuts) in the folder.
 	/// </summary>

@@ -10,7 +10,7 @@ using Xunit;
 namespace TALNOVIO.Tests
 {
 	/// <summary>
-	/// Launch, uninstall, uninstall all and the error view (issue 10): the stub starts the launcher
+	/// Launch, uninstall, uninstall all and the error view: the stub starts the launcher
 	/// from a prepared folder (SampleGame installed under Games/SampleGame, patch server at 1.0.0.0 on
 	/// the WebHost stand-in, HOME and Mono's registry in the folder). The game is a tiny program that
 	/// writes its arguments, one a line, to args.txt beside itself (written aside and moved in, so a test

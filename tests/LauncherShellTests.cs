@@ -15,8 +15,8 @@ using Xunit;
 namespace TALNOVIO.Tests
 {
 	/// <summary>
-	/// Properties, settings, self-update, notifications, metrics and fetchers, help menu and /Url
-	/// (issue 10, jobs 13-19): the stub starts the launcher from a prepared folder (HOME and Mono's
+	/// Properties, settings, self-update, notifications, metrics and fetchers, help menu and /Url:
+	/// the stub starts the launcher from a prepared folder (HOME and Mono's
 	/// registry in it) against the WebHost stand-in, whose request log is kept; keys and clicks go in
 	/// through xdotool, at the places the dialogs' layouts give.
 	/// </summary>

@@ -12,7 +12,7 @@ using Xunit;
 namespace TALNOVIO.Tests
 {
 	/// <summary>
-	/// Updates, repair, /ApplyPatch and game-list sync (issue 9) for SampleGame (Games.xml: installed
+	/// Updates, repair, /ApplyPatch and game-list sync for SampleGame (Games.xml: installed
 	/// at 1.0.0.0 under Games/SampleGame, patch server http://patch.example/SampleGame/), the launcher
 	/// started by the stub from a fresh folder against the WebHost stand-in.
 	/// </summary>
