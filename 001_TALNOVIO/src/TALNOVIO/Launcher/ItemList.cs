@@ -201,7 +201,7 @@ namespace TALNOVIO.Launcher
 			Microsoft.Xml.Serialization.GeneratedAssembly.XmlSerializerContract contract = new Microsoft.Xml.Serialization.GeneratedAssembly.XmlSerializerContract();
 
 			bool xmlDownloaded = false;
-		shitscrewed:
+		loadItemsFile:
 			LauncherGameListings gameListings;
 			XmlSerializer xmlserializer;
 			using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
@@ -244,7 +244,7 @@ namespace TALNOVIO.Launcher
 								}
 								MainGamesDoc.Save(itemsFile);
 								xmlDownloaded = true;
-								goto shitscrewed;
+								goto loadItemsFile;
 							}
 							catch (Exception e)
 							{
@@ -308,7 +308,7 @@ namespace TALNOVIO.Launcher
 
 									GameDoc.Save(itemsFile);
 									xmlDownloaded = true;
-									goto shitscrewed;
+									goto loadItemsFile;
 								}
 								catch (Exception e)
 								{  
