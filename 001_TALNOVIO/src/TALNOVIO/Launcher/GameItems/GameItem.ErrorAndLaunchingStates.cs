@@ -278,12 +278,6 @@ namespace TALNOVIO.Launcher.GameItems
                 // Ignores completions from a patcher that is no longer the game's current one.
                 if (m_patcher == ParentGame.Patcher)
                 {
-                    if (InvokeRequired)
-                    {
-                        Invoke(new Patcher_CompletedDelegate(Patcher_Completed), new object[] { sender, args });
-                        return;
-                    }
-
                     try
                     {
                         // A pause is issued as Cancel, so a cancelled result means paused. It
