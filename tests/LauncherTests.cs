@@ -95,13 +95,21 @@ namespace TALNOVIO.Tests
 		public void ASecondStartHandsItsCommandLineToTheFirstWhichSelectsTheGame()
 		{
 			string dir = PrepareFolder();
+			WhileTheLauncherRuns(dir, () => {
+				// The game panel, headed by the selected game's name, stays hidden until a game is selected.
+				Assert.Null(Programs.VisibleWindow("^Sample Game$", 0));
+				HandOver(dir, "/LaunchGame=SampleGame");
+				Assert.NotNull(Programs.VisibleWindow("^Sample Game$", 30000));
+			});
+		}
+
+		/// <summary>Starts the stub in dir, waits for the main window and runs the action; the launcher is stopped after.</summary>
+		static void WhileTheLauncherRuns(string dir, Action action)
+		{
 			using (Process launcher = Start(dir, "NCLauncher.exe")) {
 				try {
 					Assert.NotNull(Programs.VisibleWindow("^Launcher$", 120000));
-					// The game panel, headed by the selected game's name, stays hidden until a game is selected.
-					Assert.Null(Programs.VisibleWindow("^Sample Game$", 0));
-					HandOver(dir, "/LaunchGame=SampleGame");
-					Assert.NotNull(Programs.VisibleWindow("^Sample Game$", 30000));
+					action();
 				} finally {
 					if (!launcher.HasExited)
 						launcher.Kill();
@@ -126,17 +134,10 @@ namespace TALNOVIO.Tests
 			// The extension's game is installed; it writes its arguments to args.txt when it runs.
 			LauncherLaunchTests.CompileRecorder(Path.Combine(dir, "Games", "ExtraGame", "ExtraGame.exe"));
 			File.WriteAllText(Path.Combine(dir, "Games", "ExtraGame", "LauncherID.ini"), "[Settings]\nLauncherID=ExtraGame\n");
-			using (Process launcher = Start(dir, "NCLauncher.exe")) {
-				try {
-					Assert.NotNull(Programs.VisibleWindow("^Launcher$", 120000));
-					HandOver(dir, "/LaunchGame=ExtraGame");
-					Assert.True(Programs.WaitFor(() => File.Exists(Path.Combine(dir, "Games", "ExtraGame", "args.txt")), 30000));
-				} finally {
-					if (!launcher.HasExited)
-						launcher.Kill();
-					launcher.WaitForExit();
-				}
-			}
+			WhileTheLauncherRuns(dir, () => {
+				HandOver(dir, "/LaunchGame=ExtraGame");
+				Assert.True(Programs.WaitFor(() => File.Exists(Path.Combine(dir, "Games", "ExtraGame", "args.txt")), 30000));
+			});
 		}
 
 		[Fact]
