@@ -68,6 +68,20 @@ namespace TALNOVIO.Tests
 		}
 
 		[Fact]
+		public void ATellAsLongAsTheSenderAllowsArrivesAndTheResultTooLongToSendHoldsUpNoLaterMessage()
+		{
+			LauncherServerSession ann = LogIn(m_ann, 1, 111, "ann");
+			LogIn(m_bob, 2, 222, "bob");
+			// Its body fills the 4096 bytes the sender allows; the result, which repeats it, is one byte more.
+			string text = new string('x', 4096 - 11);
+			ann.SendChatTell("bob", text);
+			Assert.Equal("told ann: " + text, Next(m_bob));
+			ann.SendChatTell("bob", "hi");
+			Assert.Equal("told ann: hi", Next(m_bob));
+			Assert.Equal("tell bob Success", Next(m_ann));
+		}
+
+		[Fact]
 		public void FriendRequestThenAcceptShowsOnBothSides()
 		{
 			LauncherServerSession ann = LogIn(m_ann, 1, 111, "ann");

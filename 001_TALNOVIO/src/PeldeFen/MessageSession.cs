@@ -525,7 +525,7 @@ namespace PeldeFen
         bytesTaken += _MESSAGE_HEADER_SIZE;
 
         // Validate
-        if (messageSize + _MESSAGE_ID_SIZE > _maximumMessageSizeInBytes)
+        if (messageSize - _MESSAGE_ID_SIZE > _maximumMessageSizeInBytes)
         {
           Close();
 
@@ -656,6 +656,10 @@ namespace PeldeFen
       }
       catch (Exception)
       {
+        lock (this)
+        {
+          _sendMessageQueue.Clear();
+        }
       }
     }
 
