@@ -114,6 +114,13 @@ namespace TALNOVIO.Tests
 		}
 
 		[Fact]
+		public void AnInstallSwitchNamingNoListedGameIsPassedOverAndTheLaunchSwitchStillLaunches()
+		{
+			CompileRecorder(In("Games", "SampleGame", "SampleGame.exe"));
+			Run("/Install=NoSuchGame /LaunchGame=SampleGame", launcher => Assert.True(WaitFor(() => File.Exists(In("Games", "SampleGame", "args.txt")))));
+		}
+
+		[Fact]
 		public void UninstallRemovesTheGamesFilesAndRegistryEntries()
 		{
 			string uninstallKey = InstalledThroughLauncher("SampleGame");

@@ -2072,6 +2072,10 @@ namespace TALNOVIO.Launcher
 			}
 
 			GameItem gameItem = GetGameAndSetArgs(commandLine.Install, commandLine.GameArguments, commandLine.StartLocation, commandLine.MoreGameArgs);
+			if (gameItem == null)
+			{
+				return false;
+			}
 			return RequestToInstall(gameItem, userInitiated, commandLine.ShowInstallProgress, metricsString);
 		}
 
@@ -2119,6 +2123,10 @@ namespace TALNOVIO.Launcher
 		public bool RequestToUninstall(CommandLine commandLine, bool userInitiated)
 		{
 			GameItem gameItem = GetGameByID(commandLine.Uninstall);
+			if (gameItem == null)
+			{
+				return false;
+			}
 			return RequestToUninstall(gameItem, userInitiated);
 		}
 
