@@ -74,7 +74,7 @@ namespace TALNOVIO.Tests
 		}
 
 		readonly string m_dir = LauncherTests.PrepareFolder(), m_www, m_game;
-		Process m_host, m_launcher;
+		Process m_host, m_launcher, m_slowHost;
 
 		public LauncherUpdateTests()
 		{
@@ -96,6 +96,26 @@ namespace TALNOVIO.Tests
 		{
 			File.WriteAllText(Path.Combine(m_www, "patch.example", "SampleGame", "Manifests", "CurrentVersion.xml"),
 				"<NCPatchServerResponse><CurrentVersion CurrentVersion=\"" + version + "\"/></NCPatchServerResponse>");
+		}
+
+		/// <summary>
+		/// Sample Game selected and up to date, then the server at 2.0.0.0 with the patch on a second host,
+		/// stopped: a download of it waits until the host goes on (kill -CONT).
+		/// </summary>
+		void ReadyWhenAnUpdateFromAStoppedHostAppears()
+		{
+			string slow = Path.Combine(m_dir, "slow"), list = Path.Combine(m_www, "patch.example", "SampleGame", "Manifests", "PatchListManifest.xml");
+			Directory.CreateDirectory(Path.Combine(slow, "127.0.0.1"));
+			File.WriteAllBytes(Path.Combine(slow, "127.0.0.1", "Update2.ncpatch"), Update2());
+			int port;
+			m_slowHost = WebHostFixture.StartWebHost(slow, out port);
+			Process.Start("kill", "-STOP " + m_slowHost.Id).WaitForExit();
+			File.WriteAllText(list, File.ReadAllText(list).Replace("\"Update2.ncpatch\"", "\"http://127.0.0.1:" + port + "/Update2.ncpatch\""));
+			ServerVersion("1.0.0.0");
+			Start();
+			SelectSampleGame();
+			Window(Text("ReadyToPlayStateText"));
+			ServerVersion("2.0.0.0");
 		}
 
 		/// <summary>Clicks Sample Game in the main window's list (its place in the shipped skin), which shows its panel.</summary>
@@ -120,6 +140,8 @@ namespace TALNOVIO.Tests
 			}
 			if (m_host != null)
 				WebHostFixture.Stop(m_host);
+			if (m_slowHost != null)
+				WebHostFixture.Stop(m_slowHost);
 			Directory.Delete(m_dir, true);
 		}
 
@@ -187,35 +209,27 @@ namespace TALNOVIO.Tests
 		[Fact]
 		public void CheckCommandFindsTheUpdateWhoseDownloadPausesResumesAndApplies()
 		{
-			// The patch comes from a second host, stopped for now: its download waits until the host goes on.
-			string slow = Path.Combine(m_dir, "slow"), list = Path.Combine(m_www, "patch.example", "SampleGame", "Manifests", "PatchListManifest.xml");
-			Directory.CreateDirectory(Path.Combine(slow, "127.0.0.1"));
-			File.WriteAllBytes(Path.Combine(slow, "127.0.0.1", "Update2.ncpatch"), Update2());
-			int port;
-			Process slowHost = WebHostFixture.StartWebHost(slow, out port);
-			try {
-				Process.Start("kill", "-STOP " + slowHost.Id).WaitForExit();
-				File.WriteAllText(list, File.ReadAllText(list).Replace("\"Update2.ncpatch\"", "\"http://127.0.0.1:" + port + "/Update2.ncpatch\""));
-				ServerVersion("1.0.0.0");
-				Start();
-				SelectSampleGame();
-				Window(Text("ReadyToPlayStateText"));
-				ServerVersion("2.0.0.0");
-				Command(1);
-				Window(Text("GameControlDownloadingTrickle"));
-				Command(1);
-				Process.Start("kill", "-CONT " + slowHost.Id).WaitForExit();
-				Window(Text("DownloadingUpdatesPausedStateText"));
-				Command(1);
-				Window(Text("ReadyToApplyUpdatesStateText"));
-				Assert.Equal(Update2(), File.ReadAllBytes(Path.Combine(m_game, "NCPatcher.SampleGame.Main", "Downloads", "Update2.ncpatch")));
-				Assert.True(HasVersion("1.0.0.0"));
-				// The game's main button applies it.
-				Window(Text("CommandUpdate").ToUpper(), true);
-				Assert.True(WaitFor(() => File.Exists(Path.Combine(m_game, "new.txt")) && HasVersion("2.0.0.0")));
-			} finally {
-				WebHostFixture.Stop(slowHost);
-			}
+			ReadyWhenAnUpdateFromAStoppedHostAppears();
+			Command(1);
+			Window(Text("GameControlDownloadingTrickle"));
+			Command(1);
+			Process.Start("kill", "-CONT " + m_slowHost.Id).WaitForExit();
+			Window(Text("DownloadingUpdatesPausedStateText"));
+			Command(1);
+			Window(Text("ReadyToApplyUpdatesStateText"));
+			Assert.Equal(Update2(), File.ReadAllBytes(Path.Combine(m_game, "NCPatcher.SampleGame.Main", "Downloads", "Update2.ncpatch")));
+			Assert.True(HasVersion("1.0.0.0"));
+			// The game's main button applies it.
+			Window(Text("CommandUpdate").ToUpper(), true);
+			Assert.True(WaitFor(() => File.Exists(Path.Combine(m_game, "new.txt")) && HasVersion("2.0.0.0")));
+		}
+
+		[Fact]
+		public void PlayWhoseCheckFindsAnUpdateShowsItsDownloadInTheLaunchWindow()
+		{
+			ReadyWhenAnUpdateFromAStoppedHostAppears();
+			Window(Text("CommandLaunch").ToUpper(), true);
+			Window(new ResourceManager("TALNOVIO.Launcher.WorkItems.LaunchingGame.LaunchingGameView", typeof(CommandLine).Assembly).GetString("m_launchWhenCompleteCheckbox.Text"));
 		}
 
 		[Fact]

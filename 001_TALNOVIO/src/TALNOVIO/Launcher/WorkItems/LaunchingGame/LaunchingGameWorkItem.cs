@@ -192,8 +192,8 @@ namespace TALNOVIO.Launcher.WorkItems.LaunchingGame
                     (args.NewState is GameItem.ApplyingUpdatesState) ||
                     (args.NewState is GameItem.InstallingState))
                 {
-                    // The views are shown and hidden only if the workspace already holds them,
-                    // which avoids acting on a view that was never shown.
+                    // The preparing view is hidden only if the workspace already holds it; the
+                    // launching view is shown even if it never was, as Show adds it.
                     if (this.m_parentWorkspace.SmartParts.Contains(this.m_preparingToLaunchGameView))
                     {
                         this.m_parentWorkspace.Hide(this.m_preparingToLaunchGameView);
@@ -203,10 +203,7 @@ namespace TALNOVIO.Launcher.WorkItems.LaunchingGame
                     // GetCurrentView already refer to the launching view.
                     this.m_windowState = WindowState.Launching;
 
-                    if (this.m_parentWorkspace.SmartParts.Contains(this.m_launchingGameView))
-                    {
-                        this.m_parentWorkspace.Show(this.m_launchingGameView);
-                    }
+                    this.m_parentWorkspace.Show(this.m_launchingGameView);
                 }
                 else if (args.NewState is GameItem.LaunchingState)
                 {
