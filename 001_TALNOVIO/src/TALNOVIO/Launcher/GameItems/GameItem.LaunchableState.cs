@@ -226,7 +226,7 @@ namespace TALNOVIO.Launcher.GameItems
                         virtualStoreFilePath = localAppData + "\\VirtualStore\\" + virtualStorePath;
 
                         //try to delete an empty directory, this should be good for most of these cases
-                        Directory.Delete(virtualStoreFilePath, true);
+                        Directory.Delete(virtualStoreFilePath);
                     }
                     catch
                     {
@@ -626,17 +626,15 @@ namespace TALNOVIO.Launcher.GameItems
 		}
 		public void Update()
 		{
-			// The state is read only once, before the loop, so a retry after an obsolete result
-			// works on this same state object.
-			GameItemState state = CurrentGameState;
-
 			bool cancelSucceeded = true;
 
 			// Each branch asks the current state to move toward downloading or applying updates; a
 			// CommandObsolete result means the state was replaced meanwhile, so the loop tries
-			// again.
+			// again on the state read afresh at the top of each pass.
 			do
 			{
+				GameItemState state = CurrentGameState;
+
 				if (state is CheckingForUpdatesState)
 				{
 					//Let this state handle it
