@@ -219,6 +219,7 @@ namespace TALNOVIO.Launcher.Services
                     PushToIdleTimes(idletime);
                 }
             }
+            Marshal.FreeHGlobal(sysapiData);
         }
     }
 }
